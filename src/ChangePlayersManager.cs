@@ -1352,7 +1352,7 @@ public class ChangePlayersManager : MonoBehaviour
 			return;
 		}
 
-		if (ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.InputModeStates.Gameplay)
+		if (ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController)
 		{
 			return;
 		}
