@@ -10,6 +10,10 @@ public static class SceneBuilders
 	{
 		Add("FirstLoadedScene", FirstLoadedScene);
 		Add("ChangePlayer_tk2d", ChangePlayer);
+		Add("GhostIntroMovie_pt1_tk2d", GhostIntroPt1);
+		Add("GhostIntroMovie_pt2_tk2d", () => Make<GhostIntro_pt2_Manager>("GhostIntro_pt2_Manager"));
+		Add("GhostIntroMovie_pt3_tk2d", () => Make<GhostIntro_pt3_Manager>("GhostIntro_pt3_Manager"));
+		Add("GhostIntroMovie_pt4_tk2d", GhostIntroPt4);
 	}
 
 	static void Add(string name, Action build)
@@ -28,6 +32,15 @@ public static class SceneBuilders
 	{
 		obj.AddComponent<tk2dTextMesh>().text = text;
 		return obj;
+	}
+
+	/// <summary>A button wired in the scene to send METHOD to TARGET when clicked.</summary>
+	static GameObject Button(string name, Component target, string method)
+	{
+		tk2dUIItem item = Make<tk2dUIItem>(name);
+		item.sendMessageTarget = target.gameObject;
+		item.SendMessageOnClickMethodName = method;
+		return item.gameObject;
 	}
 
 	static tk2dCamera Camera2d()
@@ -54,5 +67,29 @@ public static class SceneBuilders
 		m.nameAlreadyInUseLabel = Label(new GameObject("NameAlreadyInUseLabel"), "Name already in use");
 		m.nameAlreadyInUseLabel.SetActive(false);
 		m.enterNameInputField = Make<tk2dUITextInput>("EnterNameInputField");
+	}
+
+	static void GhostIntroPt1()
+	{
+		Camera2d();
+		GhostIntro_pt1_Manager m = Make<GhostIntro_pt1_Manager>("GhostIntro_pt1_Manager");
+		m.skipButton = Button("Button_Skip", m, "DoSkip");
+		m.skipButtonLabel = Label(new GameObject("Label"), "Skip");
+		m.skipButtonLabel.transform.parent = m.skipButton.transform;
+	}
+
+	static void GhostIntroPt4()
+	{
+		Camera2d();
+		GhostIntro_pt4_Manager m = Make<GhostIntro_pt4_Manager>("GhostIntro_pt4_Manager");
+		m.buttonForward = Button("Button_Forward", m, "ButtonForwardClicked");
+		m.voiceBubbleGhost = Make<tk2dSprite>("VoiceBubbleGhost").gameObject;
+		m.voiceBubbleArtist = Make<tk2dSprite>("VoiceBubbleArtist").gameObject;
+		m.voiceBubbleLabelGhost = Make<tk2dTextMesh>("Label", m.voiceBubbleGhost.transform);
+		m.voiceBubbleLabelArtist = Make<tk2dTextMesh>("Label", m.voiceBubbleArtist.transform);
+		m.typewriterScriptGhost = m.voiceBubbleLabelGhost.gameObject.AddComponent<ZalvozoTypewriterEffect_GhostIntro>();
+		m.typewriterScriptArtist = m.voiceBubbleLabelArtist.gameObject.AddComponent<ZalvozoTypewriterEffect_GhostIntro>();
+		m.voiceBubbleGhost.SetActive(false);
+		m.voiceBubbleArtist.SetActive(false);
 	}
 }

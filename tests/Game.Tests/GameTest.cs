@@ -27,6 +27,13 @@ public abstract class GameTest : IDisposable
 		Boot();
 	}
 
+	/// <summary>Types a new player's name on the change-player screen's keys, then Done.</summary>
+	protected void MakePlayer(params string[] letters)
+	{
+		foreach (string l in letters) Do("click ChangePlayersManager Key_" + l + "_Clicked");
+		Do("click ChangePlayersManager Key_Done_Clicked", "wait 1.5");
+	}
+
 	protected void Do(params string[] commands) { foreach (string c in commands) Player.Command(c); }
 
 	protected string Shown() { return string.Join("\n", Player.Show()); }

@@ -22,12 +22,6 @@ public class StartTests : GameTest
 		Assert.Contains("Scene 'MainMenu_tk2d' is not in this build yet.", output.ToString());
 	}
 
-	void MakePlayer(params string[] letters)
-	{
-		foreach (string l in letters) Do("click ChangePlayersManager Key_" + l + "_Clicked");
-		Do("click ChangePlayersManager Key_Done_Clicked", "wait 1.5");
-	}
-
 	[Fact]
 	public void TypedNameMakesThePlayerFile()
 	{
@@ -40,7 +34,6 @@ public class StartTests : GameTest
 		MakePlayer("T", "O", "M");
 		Assert.Equal("player1.pib", PlayerPrefs.GetString("currentPlayerFile"));
 		Assert.Equal("TOM", Gsm.GetPlayerNamesFromPlayerStatsFiles()[0]);
-		Assert.Contains("Scene 'GhostIntroMovie_pt1_tk2d' is not in this build yet.", output.ToString());
 	}
 
 	[Fact]
