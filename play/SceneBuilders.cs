@@ -4,7 +4,7 @@
 using System;
 using UnityEngine;
 
-public static class SceneBuilders
+public static partial class SceneBuilders
 {
 	public static void Register()
 	{

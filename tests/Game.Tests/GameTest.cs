@@ -34,6 +34,13 @@ public abstract class GameTest : IDisposable
 		Do("click ChangePlayersManager Key_Done_Clicked", "wait 1.5");
 	}
 
+	/// <summary>The game went to SCENE, or asked for it while it is not in the build yet.</summary>
+	protected void AssertWentTo(string scene)
+	{
+		if (Application.loadedLevelName != scene)
+			Assert.Contains("Scene '" + scene + "' is not in this build yet.", output.ToString());
+	}
+
 	protected void Do(params string[] commands) { foreach (string c in commands) Player.Command(c); }
 
 	protected string Shown() { return string.Join("\n", Player.Show()); }

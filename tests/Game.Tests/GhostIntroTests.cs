@@ -23,7 +23,7 @@ public class GhostIntroTests : GameTest
 		Do("click Button_Forward", "wait 1");
 		Assert.Equal("Training Hall", PlayerPrefs.GetString("lastRoomPlayerWasIn"));
 		Assert.Equal("Training Hall", Gsm.currentRoomDirName);
-		Assert.Contains("Scene 'Halls_tk2d' is not in this build yet.", output.ToString());
+		AssertWentTo("Halls_tk2d");
 	}
 
 	[Fact]

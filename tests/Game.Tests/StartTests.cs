@@ -11,15 +11,14 @@ public class StartTests : GameTest
 	{
 		Boot();
 		Assert.NotNull(Object.FindObjectOfType<GlobalStuffManager>());
-		Assert.Contains("Scene 'LaunchOptions' is not in this build yet.", output.ToString());
-		Assert.Equal("FirstLoadedScene", Application.loadedLevelName);
+		AssertWentTo("LaunchOptions");
 
 		BootPastLaunchOptions();
 		Assert.Equal("ChangePlayer_tk2d", Application.loadedLevelName);
 
 		MakePlayer("T", "O", "M");
 		Boot();
-		Assert.Contains("Scene 'MainMenu_tk2d' is not in this build yet.", output.ToString());
+		AssertWentTo("MainMenu_tk2d");
 	}
 
 	[Fact]
