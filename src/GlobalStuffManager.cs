@@ -700,19 +700,21 @@ public class GlobalStuffManager : ZalvozoSingleton_PersistBetweenScenes<GlobalSt
 		return currentRoomDirName != "Training Hall" && !tutorialIsOn && !mysteryMasterpieceIsOn;
 	}
 
-	private void SendToUpgradeScene(string method, string arg)
+	// Only the upgrade screen asks the store, so its answers go there when it is still up.
+	private void TellUpgradeScene(bool bought, string error)
 	{
-		if (Application.loadedLevelName == "UpgradeScene")
+		UpgradeSceneManager upgrade = FindObjectOfType<UpgradeSceneManager>();
+		if (upgrade == null)
 		{
-			GameObject manager = GameObject.Find("UpgradeSceneManager");
-			if (arg == null)
-			{
-				manager.SendMessage(method);
-			}
-			else
-			{
-				manager.SendMessage(method, arg);
-			}
+			return;
+		}
+		if (bought)
+		{
+			upgrade.HideErrorMsg();
+		}
+		else
+		{
+			upgrade.ShowThenHideErrorMsg(error);
 		}
 	}
 
@@ -731,8 +733,12 @@ public class GlobalStuffManager : ZalvozoSingleton_PersistBetweenScenes<GlobalSt
 
 	private void TellUpgradeSceneTheStoreIsReady()
 	{
-		SendToUpgradeScene("CancelTroubleConnectingToStoreMessage", null);
-		SendToUpgradeScene("HideErrorMsg", null);
+		UpgradeSceneManager upgrade = FindObjectOfType<UpgradeSceneManager>();
+		if (upgrade != null)
+		{
+			upgrade.CancelTroubleConnectingToStoreMessage();
+			upgrade.HideErrorMsg();
+		}
 	}
 
 	// Records the purchase only for a verified, purchased or restored full game.
@@ -752,14 +758,7 @@ public class GlobalStuffManager : ZalvozoSingleton_PersistBetweenScenes<GlobalSt
 
 	private void PurchaseFinished(BillingTransaction t)
 	{
-		if (RecordIfBought(t))
-		{
-			SendToUpgradeScene("HideErrorMsg", null);
-		}
-		else
-		{
-			SendToUpgradeScene("ShowThenHideErrorMsg", t.Error ?? "Purchase failed.");
-		}
+		TellUpgradeScene(RecordIfBought(t), t.Error ?? "Purchase failed.");
 	}
 
 	private void RestoreFinished(BillingTransaction[] transactions, string error)
@@ -772,13 +771,6 @@ public class GlobalStuffManager : ZalvozoSingleton_PersistBetweenScenes<GlobalSt
 				restored |= RecordIfBought(t);
 			}
 		}
-		if (restored)
-		{
-			SendToUpgradeScene("HideErrorMsg", null);
-		}
-		else
-		{
-			SendToUpgradeScene("ShowThenHideErrorMsg", error ?? "Nothing to restore.");
-		}
+		TellUpgradeScene(restored, error ?? "Nothing to restore.");
 	}
 }

@@ -470,7 +470,7 @@ public class UpgradeSceneManager : MonoBehaviour
 		{
 			return;
 		}
-		if (ZalvozoSingleton_PersistBetweenScenes< ZalvozoDelegatesAndEvents >.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTMODESTATE.GAMEPLAY)
+		if (ZalvozoSingleton_PersistBetweenScenes< ZalvozoDelegatesAndEvents >.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController)
 		{
 			return;
 		}
