@@ -14,6 +14,7 @@ public static partial class SceneBuilders
 		Add("GhostIntroMovie_pt2_tk2d", () => Make<GhostIntro_pt2_Manager>("GhostIntro_pt2_Manager"));
 		Add("GhostIntroMovie_pt3_tk2d", () => Make<GhostIntro_pt3_Manager>("GhostIntro_pt3_Manager"));
 		Add("GhostIntroMovie_pt4_tk2d", GhostIntroPt4);
+		Add("LevelSelect_tk2d", LevelSelect);
 	}
 
 	static void Add(string name, Action build)

@@ -2302,7 +2302,7 @@ public class LevelSelectManager : MonoBehaviour {
       }
       // Outside the main input mode, input is still handled while the artist's bubble shows, so
       // the tutorial dialog can be continued.
-      if(ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.InputModeState.MAIN && !voiceBubbleForArtistTalking.activeSelf) {
+      if(ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController && !voiceBubbleForArtistTalking.activeSelf) {
          return;
       }
       

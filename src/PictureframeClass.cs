@@ -105,13 +105,13 @@ public class PictureframeClass : MonoBehaviour
 	void RespondToClick()
 	{
 		
-		if( levelSelectManager.levelSelectState != LevelSelectManager.levelSelectStateEnum.normal )
+		if( levelSelectManager.levelSelectState != LevelSelectCommonStuff.LevelSelectStates.NORMALSCROLLING )
 		{
 			
 			//we should not accept input right now because it's not normal menu mode
 			return;
 			
-		}//end if(levelSelectManager.levelSelectState != LevelSelectManager.levelSelectStateEnum.normal )
+		}//end if(levelSelectManager.levelSelectState != LevelSelectCommonStuff.LevelSelectStates.NORMALSCROLLING )
 		
 		
 		

@@ -102,7 +102,7 @@ public class ScrollCamera : MonoBehaviour
 
 
         // forceUpdate lets a caller run one step even while the level select is busy.
-        if (levelSelectManager.levelSelectState != LevelSelectManager.LEVELSELECT_STATES.NONE && forceUpdate == false)
+        if (levelSelectManager.levelSelectState != LevelSelectCommonStuff.LevelSelectStates.NORMALSCROLLING && forceUpdate == false)
         {
             //no scrolling while the paintings are scaling up
             return;
@@ -236,7 +236,7 @@ public class ScrollCamera : MonoBehaviour
             if (magnitude > myDeadZone)
             {
                 if (gamecontrollerScrollState == GAMECONTROLLER_SCROLLSTATES.NONE 
-                    && levelSelectManager.arrowBottomOfScreenState == LevelSelectManager.PAINTINGARROWBOTTOMOFSCREENSTATES.NONE)
+                    && levelSelectManager.arrowBottomOfScreenState == LevelSelectManager.ArrowBottomOfScreenStates.NONE)
                 {
                     MoveGameControllerArrowToNextPainting_and_scrollScreen(direction);
                 }

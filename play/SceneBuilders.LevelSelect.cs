@@ -1,0 +1,69 @@
+// The level select: the room's picture frames (made by the manager from its frame prefab), the
+// plaques that choose a painting and its difficulty, the artist's bubble, the side toggles.
+using UnityEngine;
+
+public static partial class SceneBuilders
+{
+	static void LevelSelect()
+	{
+		tk2dCamera cam = Camera2d();
+		cam.gameObject.AddComponent<ScrollCamera>();
+		Make<GeneralStuff>("GeneralStuff");
+		Make<RoomCharacters>("RoomCharacters");
+		LevelSelectManager m = Make<LevelSelectManager>("LevelSelectManager");
+		m.mainCamera = cam.GetComponent<Camera>();
+		// No frame is chosen yet: a missing reference, which the engine leaves as it is.
+		m.currentlyChosenPictureframe = Make<PictureframeClass>("None");
+		Object.DestroyImmediate(m.currentlyChosenPictureframe.gameObject);
+		GameObject In(GameObject child, GameObject parent) { child.transform.parent = parent.transform; return child; }
+
+		// The mask transitions shown when the scene is entered from the halls or from gameplay.
+		EMTransition Transition(string name)
+		{
+			EMTransition t = Make<EMTransition>(name);
+			t.gameObject.AddComponent<MeshRenderer>();
+			t.gameObject.AddComponent<TransitionStartAndCompleteStuff>().gameObjToCallOnTransitionComplete = m.gameObject;
+			t.gameObject.SetActive(false);
+			return t;
+		}
+		m.emTransition_fromHall = Transition("emTransition_fromHall");
+		m.emTransition_fromGameplay = Transition("emTransition_fromGameplay");
+
+		m.buttonBackToHalls = Button("Button_BackToHalls", m, "GoToHallScene");
+		GameObject upgrade = Button("Button_Upgrade", m, "GoToUpgradeScene");
+		upgrade.GetComponent<tk2dUIItem>().sendMessageTarget = upgrade;
+		m.buttonUpgrade = upgrade.AddComponent<ButtonUpgradeScript>();
+
+		m.plaque_chosenPainting = Make<tk2dSprite>("plaque_chosenPainting").gameObject;
+		Label(In(Button("Button_Paint", m, "ClickedOnPaintButton"), m.plaque_chosenPainting), "Paint");
+		m.buttonBackFromPlaquePaint = Button("Button_BackFromPaint", m, "ReturnToNormalScrollingFromFocusedPainting");
+
+		m.plaque_chooseDifficulty = Make<tk2dSprite>("plaque_chooseDifficulty").gameObject;
+		foreach (string b in new[] { "Normal1", "Normal2", "Normal3", "Pro1", "Pro2", "Master" })
+		{
+			string level = b.TrimEnd('1', '2', '3');
+			Label(In(Button("Button_" + b, m, "ClickedOnDifficulty_" + level), m.plaque_chooseDifficulty), level);
+		}
+		m.plaque_chooseDifficulty.SetActive(false);
+		m.buttonBackFromPlaqueChooseDifficulty = Button("Button_BackFromDifficulty", m, "GoFromChooseDifficultyBackToChosenPainting");
+
+		m.helpingHandStuffHolder = new GameObject("HelpingHand");
+		m.buttonHelpingHand = In(Button("Button_HelpingHand", m, "HelpingHandButtonPressed"), m.helpingHandStuffHolder);
+		m.helpingHandButtonLabel = Label(In(new GameObject("Label"), m.buttonHelpingHand), "Off").GetComponent<tk2dTextMesh>();
+		m.plaque_helpingHandExplained = Make<tk2dSprite>("plaque_helpingHandExplained").gameObject;
+		In(Button("Button_Ok", m, "HelpingHandExplained_OkPressed"), m.plaque_helpingHandExplained);
+		m.plaque_helpingHandExplained.SetActive(false);
+
+		// The Training Hall's tutorial checkbox is the on/off button itself.
+		m.tutorialOnOffStuffHolder = new GameObject("TutorialOnOff");
+		m.checkbox_Tutorial = m.buttonTutorialOnOff = In(Button("Button_TutorialOnOff", m, "ToggleTutorialOnOff"), m.tutorialOnOffStuffHolder);
+		m.checkbox_Tutorial.AddComponent<tk2dUIToggleControl>();
+
+		m.voiceBubbleForArtistTalking = new GameObject("VoiceBubbleArtist");
+		m.voiceBubbleForArtistTalking_label = Make<tk2dTextMesh>("Label", m.voiceBubbleForArtistTalking.transform);
+		m.typewriterScriptArtist = m.voiceBubbleForArtistTalking_label.gameObject.AddComponent<ZalvozoTypewriterEffect_LevelSelect>();
+		m.voiceBubbleForArtistTalking_button = Label(In(Button("Button_Continue", m, "ButtonForwardClicked"), m.voiceBubbleForArtistTalking), "Continue");
+		m.voiceBubbleForArtistTalking_button.SetActive(false);
+		m.voiceBubbleForArtistTalking.SetActive(false);
+	}
+}
