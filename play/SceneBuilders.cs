@@ -17,6 +17,7 @@ public static partial class SceneBuilders
 		Add("Halls_tk2d", Halls);
 		Add("UpgradeScene", UpgradeScene);
 		Add("Achievements_tk2d", Achievements);
+		Add("LevelSelect_tk2d", LevelSelect);
 	}
 
 	static void Add(string name, Action build)
