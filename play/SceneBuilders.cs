@@ -14,6 +14,10 @@ public static partial class SceneBuilders
 		Add("GhostIntroMovie_pt2_tk2d", () => Make<GhostIntro_pt2_Manager>("GhostIntro_pt2_Manager"));
 		Add("GhostIntroMovie_pt3_tk2d", () => Make<GhostIntro_pt3_Manager>("GhostIntro_pt3_Manager"));
 		Add("GhostIntroMovie_pt4_tk2d", GhostIntroPt4);
+		Add("LaunchOptions", LaunchOptions);
+		Add("MainMenu_tk2d", MainMenu);
+		Add("EmptyScene", () => { });
+		Add("Gameplay_tk2d", Gameplay);
 	}
 
 	static void Add(string name, Action build)
@@ -67,6 +71,11 @@ public static partial class SceneBuilders
 		m.nameAlreadyInUseLabel = Label(new GameObject("NameAlreadyInUseLabel"), "Name already in use");
 		m.nameAlreadyInUseLabel.SetActive(false);
 		m.enterNameInputField = Make<tk2dUITextInput>("EnterNameInputField");
+		m.plaqueCloudLoadPlayer = Make<tk2dSprite>("PlaqueCloudLoadPlayer").gameObject;
+		m.plaqueCloudLoadPlayerLabel = Make<tk2dTextMesh>("Label", m.plaqueCloudLoadPlayer.transform);
+		m.plaqueCloudLoadPlayer.SetActive(false);
+		m.creditsLabel = Label(new GameObject("CreditsLabel"), "Credits");
+		m.creditsLabel.SetActive(false);
 	}
 
 	static void GhostIntroPt1()

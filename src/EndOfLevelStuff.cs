@@ -516,7 +516,7 @@ public class EndOfLevelStuff : MonoBehaviour
 		}
 		// Forces every cell fully invisible and then inactive, whatever alpha the last frame left.
 		gridcelsManager.SetOpacityOfAllGridcels(0f);
-		gridcelsManager.SetActiveOfAllGridcels(active: false);
+		gridcelsManager.SetActiveOfAllGridcels(theActive: false);
 	}
 
 	/// <summary>
@@ -552,7 +552,7 @@ public class EndOfLevelStuff : MonoBehaviour
 				yield return null;
 			}
 			gridcelsManager.SetOpacityOfAllGridcels(0f);
-			gridcelsManager.SetActiveOfAllGridcels(active: false);
+			gridcelsManager.SetActiveOfAllGridcels(theActive: false);
 		}
 		float screenWidth = gameplayManager.mainTk2dCamera.ScreenExtents.width;
 		float screenHeight = gameplayManager.mainTk2dCamera.ScreenExtents.height;

@@ -1429,7 +1429,7 @@ public class GameplayManager : MonoBehaviour
                 paintingTitleLabel.wordWrapWidth = (int)(gridcelWidth * multiplyNativeResBy);
 
 
-                Vector3 tempVec3 = mainCamera.WorldToViewportPoint(new Vector3(newXpos, newYpos, -0.1f));
+                tempVec3 = mainCamera.WorldToViewportPoint(new Vector3(newXpos, newYpos, -0.1f));
                 paintingTitleLabel.transform.position = uiTk2dCamera.camera.ViewportToWorldPoint(tempVec3);
                 paintingTitleLabel.Commit();
 
@@ -1575,7 +1575,7 @@ public class GameplayManager : MonoBehaviour
                 newYpos = mainCamera.WorldToViewportPoint(new Vector3(0, newYpos_localSpace, -0.1f)).y;
 
 
-                Vector3 tempVec3 = uiTk2dCamera.camera.ViewportToWorldPoint(new Vector3(newXpos, newYpos, -0.1f));
+                tempVec3 = uiTk2dCamera.camera.ViewportToWorldPoint(new Vector3(newXpos, newYpos, -0.1f));
                 tempVec3 = new Vector3(tempVec3.x, tempVec3.y, -0.1f);
 
                 paintingTitleLabel.transform.position = tempVec3;
@@ -1662,7 +1662,7 @@ public class GameplayManager : MonoBehaviour
             }
 
 
-            Vector3 tempVec3 = mainCamera.WorldToViewportPoint(new Vector3(newXpos, newYpos, -0.1f));
+            tempVec3 = mainCamera.WorldToViewportPoint(new Vector3(newXpos, newYpos, -0.1f));
             paintingTitleLabel.transform.position = uiTk2dCamera.camera.ViewportToWorldPoint(tempVec3);
             paintingTitleLabel.Commit();
 
@@ -2242,7 +2242,7 @@ public class GameplayManager : MonoBehaviour
         if (ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.inputsEnabled == false)
             return;
 
-		if (ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.InputModeStates.UsingKeyboard)
+		if (ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController)
 			return;
 
 

@@ -264,9 +264,8 @@ public class LaunchOptionsSceneManager : MonoBehaviour
             return;
         }
 
-        // Presses are ignored unless input mode is GAMEPLAY, for example while another input mode
-        // is active.
-        if (ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.InputModeState.GAMEPLAY)
+        // Presses are ignored unless the game controller input mode is on.
+        if (ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController)
         {
             return;
         }

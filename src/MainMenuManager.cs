@@ -2190,7 +2190,7 @@ x => optionsMenu.transform.position = x, endPt, timeToSlideOn);
         }
         // Buttons on this screen respond only in this input mode. Any other mode makes the whole
         // method a no-op.
-        if (ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.ZalvozoMobileInputModes.ChoosingAHint_LetPlayerDrawAgain)
+        if (ZalvozoSingleton_PersistBetweenScenes<ZalvozoDelegatesAndEvents>.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController)
         {
             return;
         }

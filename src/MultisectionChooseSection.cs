@@ -265,7 +265,7 @@ public class MultisectionChooseSection : MonoBehaviour {
 					// Both the select button and Space confirm the section under the arrow. A
 					// completed section is ignored, and the picker stays open.
 					if (playerActionsZalvozo.SelectOrPaint.WasPressed || Input.GetKeyDown(KeyCode.Space)) {
-						if(ZalvozoDelegatesAndEvents.Inst.inputModeState != ZalvozoDelegatesAndEvents.InputModes.NORMAL_INPUTMODE)
+						if(ZalvozoDelegatesAndEvents.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController)
 							return;
 						
 						theChosenSection = curArrowSection;
@@ -275,7 +275,7 @@ public class MultisectionChooseSection : MonoBehaviour {
 						return;
 					}
 					else if (playerActionsZalvozo.ChangeSection.WasPressed) {
-						if(ZalvozoDelegatesAndEvents.Inst.inputModeState != ZalvozoDelegatesAndEvents.InputModes.NORMAL_INPUTMODE)
+						if(ZalvozoDelegatesAndEvents.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController)
 							return;
 						
 						theChosenSection = curArrowSection;
@@ -319,7 +319,7 @@ public class MultisectionChooseSection : MonoBehaviour {
 					
 				if (playerActionsZalvozo.ChangeSection.WasPressed) 
 				{
-					if(ZalvozoDelegatesAndEvents.Inst.inputModeState != ZalvozoDelegatesAndEvents.InputModes.NORMAL_INPUTMODE)
+					if(ZalvozoDelegatesAndEvents.Inst.inputModeState != ZalvozoDelegatesAndEvents.INPUTDEVICESTATES.UseGameController)
 						return;
 				
 					// While a section-complete animation is pending, the picker opens from that

@@ -48,6 +48,7 @@ public class OptionsMenuScript : MonoBehaviour
 
 	void Awake()
 	{
+		screenResolutionsList.AddRange(Screen.resolutions);
 	}
 
 	/// <summary>
@@ -535,12 +536,12 @@ public class OptionsMenuScript : MonoBehaviour
 		
 		if (Application.loadedLevelName == "Gameplay_tk2d")
 		{
-			GameDifficultyLevels aDifficultyLevel = ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.difficultyLevel;
+			GameplayCommonStuff.DifficultyLevels aDifficultyLevel = ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.difficultyLevel;
 			GameObject aTemp = GameObject.Find("GameplayManager");
 			GameplayManager aGameplayManager = aTemp.GetComponent<GameplayManager>();
 			
-			// On the TRAININGWHEELS difficulty, the zoom button's visibility is left as it was.
-			if (aDifficultyLevel != GameDifficultyLevels.TRAININGWHEELS)
+			// On the EASY difficulty, the zoom button's visibility is left as it was.
+			if (aDifficultyLevel != GameplayCommonStuff.DifficultyLevels.EASY)
 			{
 				aGameplayManager.zoomButton.SetActive(ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.zoomModeIsOn);
 			}

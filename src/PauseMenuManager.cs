@@ -91,6 +91,8 @@ public class PauseMenuManager : MonoBehaviour
 
 	void OnDestroy()
 	{
+		// Awake's handler is still subscribed: a script disabled when the scene unloads gets no OnDisable.
+		ZalvozoDelegatesAndEvents.onGameControllerRepeatMoves -= MoveGameControllerArrow;
 		gridcelsManager = null;
 		tutorialManager = null;
 		gameplayManager = null;

@@ -61,6 +61,11 @@ namespace DG.Tweening
 			return Add(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
 		}
 
+		public static Tweener To(DOGetter<Vector4> getter, DOSetter<Vector4> setter, Vector4 endValue, float duration)
+		{
+			return Add(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
+		}
+
 		public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
 		{
 			return Add(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
