@@ -18,6 +18,10 @@ public static partial class SceneBuilders
 		Add("UpgradeScene", UpgradeScene);
 		Add("Achievements_tk2d", Achievements);
 		Add("LevelSelect_tk2d", LevelSelect);
+		Add("LaunchOptions", LaunchOptions);
+		Add("MainMenu_tk2d", MainMenu);
+		Add("EmptyScene", () => { });
+		Add("Gameplay_tk2d", Gameplay);
 	}
 
 	static void Add(string name, Action build)
@@ -71,6 +75,11 @@ public static partial class SceneBuilders
 		m.nameAlreadyInUseLabel = Label(new GameObject("NameAlreadyInUseLabel"), "Name already in use");
 		m.nameAlreadyInUseLabel.SetActive(false);
 		m.enterNameInputField = Make<tk2dUITextInput>("EnterNameInputField");
+		m.plaqueCloudLoadPlayer = Make<tk2dSprite>("PlaqueCloudLoadPlayer").gameObject;
+		m.plaqueCloudLoadPlayerLabel = Make<tk2dTextMesh>("Label", m.plaqueCloudLoadPlayer.transform);
+		m.plaqueCloudLoadPlayer.SetActive(false);
+		m.creditsLabel = Label(new GameObject("CreditsLabel"), "Credits");
+		m.creditsLabel.SetActive(false);
 	}
 
 	static void GhostIntroPt1()
