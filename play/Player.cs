@@ -99,6 +99,7 @@ public static class Player
 	{
 		List<string> lines = new List<string> { "scene: " + Application.loadedLevelName };
 		foreach (GameObject root in Engine.Roots()) ShowIn(root.transform, lines);
+		GridText.Add(lines);
 		return lines;
 	}
 

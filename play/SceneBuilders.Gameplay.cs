@@ -83,6 +83,7 @@ public static partial class SceneBuilders
 		Child(undo.buttonsHolder.transform, "Button_Undo", undo, "UndoButtonPressed");
 		Child(undo.buttonsHolder.transform, "Button_Marks", undo, "MarksButtonPressed");
 		Child(undo.buttonsHolder.transform, "Button_Back", undo, "SlideOffUndoManagerButtons");
+		PaintingParts(gm);
 	}
 
 	// A button that sends METHOD to TARGET once its press animation ends, with its graphic.

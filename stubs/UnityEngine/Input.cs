@@ -69,8 +69,15 @@ namespace UnityEngine
 		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { foreach (KeyCode k in held) if (!last.Contains(k)) return true; return false; } }
 		public static string inputString { get { return typed; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int i) { return new Touch(); }
+		// The held left button is one finger on the screen, at the pointer, still counted on the frame it lifts.
+		public static int touchCount { get { return GetMouseButton(0) || GetMouseButtonUp(0) ? 1 : 0; } }
+		public static Touch GetTouch(int i)
+		{
+			Touch t = new Touch();
+			t.position = mouse;
+			t.phase = GetMouseButtonDown(0) ? TouchPhase.Began : GetMouseButtonUp(0) ? TouchPhase.Ended : mouseDelta == Vector3.zero ? TouchPhase.Stationary : TouchPhase.Moved;
+			return t;
+		}
 
 		public static float GetAxisRaw(string name)
 		{

@@ -139,6 +139,10 @@ public class tk2dUIUpDownButton : tk2dUIBaseItemControl
 		go.SetActive(shown);
 		return go;
 	}
+
+	// A finger held on the button shows its down state until it lifts (the start: click OBJ ButtonDown, then ButtonUp).
+	void ButtonDown() { upStateGO.SetActive(false); downStateGO.SetActive(true); }
+	void ButtonUp() { upStateGO.SetActive(true); downStateGO.SetActive(false); }
 }
 
 public class tk2dUIManager : MonoBehaviour
