@@ -31,7 +31,10 @@ public static partial class SceneBuilders
 		// No plaque until the end of the level picks one.
 		EndOfLevelStuff endOfLevel = Make<EndOfLevelStuff>("EndOfLevelStuffManager");
 		endOfLevel.plaque = Empty(new GameObject("None"));
-		Make<IntroAniManager>("IntroAniManager");
+		// The pinch-to-zoom tip starts hidden: a resumed game (no intro) must not take a Select as its dismissal.
+		IntroAniManager intro = Make<IntroAniManager>("IntroAniManager");
+		intro.messagePlaque_pinchToZoom = Make<tk2dSprite>("MessagePlaque_PinchToZoom").gameObject;
+		intro.messagePlaque_pinchToZoom.SetActive(false);
 		ParticlesManager particles = Make<ParticlesManager>("ParticlesManager");
 		particles.paintblob_xFfectsArray_right = Four<Xft.XffectComponent>("PaintblobRight", particles.transform);
 		particles.paintblob_xFfectsArray_upperRight = Four<Xft.XffectComponent>("PaintblobUpperRight", particles.transform);
@@ -64,21 +67,46 @@ public static partial class SceneBuilders
 		gm.dimensionsLabel = endOfLevel.dimensionsLabel = Make<tk2dTextMesh>("DimensionsLabel");
 		gm.dimensionsLabel.gameObject.AddComponent<tk2dUIItem>();
 
-		// The pause menu: its plaque's buttons are the controller arrow's stops; the options panel
-		// starts hidden.
+		// The pause menu: its plaques' buttons are the controller arrow's stops; the plaques but the
+		// pause plaque start hidden. The pause button stops play, then slides the menu on.
+		UndoManager undo = Make<UndoManager>("UndoManager");
 		PauseMenuManager pause = Make<PauseMenuManager>("PauseMenuManager");
-		gm.pauseMenuButton = endOfLevel.pauseMenuButton = pause.pauseButton = Button("Button_Pause", pause, "SlideOnPauseMenu");
+		gm.pauseMenuButton = endOfLevel.pauseMenuButton = pause.pauseButton = Button("Button_Pause", undo, "PauseMenuButtonPressed");
 		Make<tk2dSprite>("ButtonGraphic", gm.pauseMenuButton.transform);
-		pause.pauseMenuPlaque_Mobile = Make<tk2dSprite>("PauseMenuPlaque_Mobile", pause.transform);
-		Links(Child(pause.pauseMenuPlaque_Mobile, "Button_resume", pause, "SlideOffPauseMenuToBottom_AndResumeGameplay"),
-			Child(pause.pauseMenuPlaque_Mobile, "Button_restart", pause, "RestartButtonClicked"),
-			Child(pause.pauseMenuPlaque_Mobile, "Button_options", pause, "OptionsButtonClicked"),
-			Child(pause.pauseMenuPlaque_Mobile, "Button_quit", pause, "QuitButtonClicked"));
-		pause.optionsMenu_mobile = Make<tk2dSprite>("OptionsMenu_Mobile", pause.transform);
-		pause.optionsMenu_mobile.gameObject.SetActive(false);
+		pause.gameControllerArrow = Child(pause.transform, "GameControllerArrow", null, null);
+		tk2dSprite Plaque(string name, string text, params string[] buttons)
+		{
+			tk2dSprite plaque = Make<tk2dSprite>(name, pause.transform);
+			Label(plaque.gameObject, text);
+			GameObject[] cells = new GameObject[buttons.Length / 2];
+			for (int i = 0; i < buttons.Length; i += 2) cells[i / 2] = Child(plaque, buttons[i], pause, buttons[i + 1]);
+			Links(cells);
+			return plaque;
+		}
+		pause.pauseMenuPlaque_Mobile = Plaque("PauseMenuPlaque_Mobile", "Paused",
+			"Button_resume", "SlideOffPauseMenuToBottom_AndResumeGameplay", "Button_restart", "RestartButtonClicked",
+			"Button_options", "OptionsButtonClicked", "Button_quit", "QuitButtonClicked");
+		pause.restartMenuPlaque = Plaque("RestartMenuPlaque", "Restart this section or the whole painting?",
+			"Button_currentSection", "RestartMenu_currentSectionClicked", "Button_wholePainting", "RestartMenu_wholePaintingClicked",
+			"Button_cancel", "RestartMenu_cancelClicked");
+		pause.quitMenuPlaque = Plaque("QuitMenuPlaque", "Save your painting before quitting?",
+			"Button_yes", "QuitMenu_yesClicked", "Button_no", "QuitMenu_noClicked", "Button_cancel", "QuitMenu_cancelButtonClicked");
+		pause.quitMenuOverwritePlaque = Plaque("QuitMenuOverwritePlaque", "Save over your other saved painting?",
+			"Button_yes", "QuitMenuOverwrite_yesButtonClicked", "Button_cancel", "QuitMenuOverwrite_cancelButtonClicked");
+		Make<tk2dTextMesh>("ExisitngSaveTitleLabel", pause.quitMenuOverwritePlaque.transform);
+		pause.optionsMenu_mobile = Plaque("OptionsMenu_Mobile", "Options",
+			"Button_Back", "OptionsMenu_backButtonClicked", "Button_Controls", "RebindControlsButtonClicked");
+		RebindControlsScript rebind = pause.rebindControlsScript = Make<RebindControlsScript>("RebindControlsScript", pause.transform);
+		rebind.gameControllerArrow = pause.gameControllerArrow;
+		GameObject controlsBack = rebind.button_backToOptions = Button("Button_Back", pause, "RebindControlsMenu_backButtonClicked");
+		rebind.rebindControlsMenu = ControlsPanel(rebind, controlsBack);
+		rebind.rebindControlsMenu.transform.parent = pause.transform;
+		controlsBack.transform.parent = rebind.rebindControlsMenu.transform;
+		pause.rebindControlsMenu = rebind.rebindControlsMenu.GetComponent<tk2dSlicedSprite>();
+		foreach (Component hidden in new Component[] { pause.restartMenuPlaque, pause.quitMenuPlaque, pause.quitMenuOverwritePlaque, pause.optionsMenu_mobile, pause.rebindControlsMenu })
+			hidden.gameObject.SetActive(false);
 
 		// Back brings on the undo panel: Undo, Marks and Back.
-		UndoManager undo = Make<UndoManager>("UndoManager");
 		undo.buttonsHolder = new GameObject("UndoButtons");
 		Child(undo.buttonsHolder.transform, "Button_Undo", undo, "UndoButtonPressed");
 		Child(undo.buttonsHolder.transform, "Button_Marks", undo, "MarksButtonPressed");

@@ -59,6 +59,14 @@ public static partial class SceneBuilders
 		m.checkbox_Tutorial = m.buttonTutorialOnOff = In(Button("Button_TutorialOnOff", m, "ToggleTutorialOnOff"), m.tutorialOnOffStuffHolder);
 		m.checkbox_Tutorial.AddComponent<tk2dUIToggleControl>();
 
+		// The sticky note put on the painting saved from the pause menu, and the plaque it brings on.
+		m.saveStickyNoteSprite = Label(new GameObject("SaveStickyNote"), "Saved game");
+		m.saveStickyNoteSprite.SetActive(false);
+		m.plaqueSavedGame = Label(Make<tk2dSprite>("plaqueSavedGame").gameObject, "Resume your saved painting?");
+		In(Button("Button_Resume", m, "ResumeSavedStickynoteGame"), m.plaqueSavedGame);
+		In(Button("Button_Cancel", m, "CancelSavedStickynoteGame"), m.plaqueSavedGame);
+		m.plaqueSavedGame.SetActive(false);
+
 		m.voiceBubbleForArtistTalking = new GameObject("VoiceBubbleArtist");
 		m.voiceBubbleForArtistTalking_label = Make<tk2dTextMesh>("Label", m.voiceBubbleForArtistTalking.transform);
 		m.typewriterScriptArtist = m.voiceBubbleForArtistTalking_label.gameObject.AddComponent<ZalvozoTypewriterEffect_LevelSelect>();

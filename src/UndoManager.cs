@@ -4,7 +4,8 @@ using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Records each change to a gridcel and undoes the last one through GridcelsManager's Undo_*
-/// methods. Also the marks-mode toggle and the panel of undo buttons that Back brings on.
+/// methods. Also the marks-mode toggle, the panel of undo buttons that Back brings on, and the
+/// pause button.
 /// </summary>
 
 public class UndoManager : MonoBehaviour
@@ -135,5 +136,27 @@ public class UndoManager : MonoBehaviour
 		undoButtonsAreOnScreen = false;
 		buttonsHolder.SetActive(false);
 		gameplayManager.ShowOrHideButtons(true);
+	}
+
+
+	// The pause button: play stops (grid input, buttons, cursor, tutorial) under the pause menu
+	// until PauseMenuManager.DoStuffJustBeforeReturningToGameplay undoes exactly this.
+	public void PauseMenuButtonPressed()
+	{
+		if(gameplayManager.gameplayState != GameplayCommonStuff.GameplayStates.GAMEPLAYSTATE_NORMALPLAY)
+			return;
+
+		SlideOffUndoManagerButtons();
+		gameplayManager.gameplayState = GameplayCommonStuff.GameplayStates.GAMEPLAYSTATE_NOINPUTALLOWED;
+		gameplayManager.ShowOrHideButtons(false);
+		gameplayManager.pauseMenuButton.SetActive(false);
+		gameplayManager.paintingTitleLabel.gameObject.SetActive(false);
+		gridcelsManager.gridcelCursor.SetActive(false);
+		if(GlobalStuffManager.Inst.tutorialIsOn)
+		{
+			gameplayManager.tutorialManager.tutorialGraphics.SetActive(false);
+			gameplayManager.tutorialManager.PauseTutorial();
+		}
+		gameplayManager.pauseMenuManager.SlideOnPauseMenu();
 	}
 }
