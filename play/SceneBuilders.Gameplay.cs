@@ -31,6 +31,7 @@ public static partial class SceneBuilders
 		// No plaque until the end of the level picks one.
 		EndOfLevelStuff endOfLevel = Make<EndOfLevelStuff>("EndOfLevelStuffManager");
 		endOfLevel.plaque = Empty(new GameObject("None"));
+		EndOfLevel(endOfLevel);
 		Make<IntroAniManager>("IntroAniManager");
 		ParticlesManager particles = Make<ParticlesManager>("ParticlesManager");
 		particles.paintblob_xFfectsArray_right = Four<Xft.XffectComponent>("PaintblobRight", particles.transform);
