@@ -31,10 +31,8 @@ public static partial class SceneBuilders
 		// No plaque until the end of the level picks one.
 		EndOfLevelStuff endOfLevel = Make<EndOfLevelStuff>("EndOfLevelStuffManager");
 		endOfLevel.plaque = Empty(new GameObject("None"));
-		// The pinch-to-zoom tip starts hidden: a resumed game (no intro) must not take a Select as its dismissal.
-		IntroAniManager intro = Make<IntroAniManager>("IntroAniManager");
-		intro.messagePlaque_pinchToZoom = Make<tk2dSprite>("MessagePlaque_PinchToZoom").gameObject;
-		intro.messagePlaque_pinchToZoom.SetActive(false);
+		EndOfLevel(endOfLevel);
+		Make<IntroAniManager>("IntroAniManager");
 		ParticlesManager particles = Make<ParticlesManager>("ParticlesManager");
 		particles.paintblob_xFfectsArray_right = Four<Xft.XffectComponent>("PaintblobRight", particles.transform);
 		particles.paintblob_xFfectsArray_upperRight = Four<Xft.XffectComponent>("PaintblobUpperRight", particles.transform);
