@@ -37,6 +37,7 @@ public static class Player
 			case "mousedown": Input.SetMouseButton((int)Num(a[1]), true); Engine.Step(); break;
 			case "mouseup": Input.SetMouseButton((int)Num(a[1]), false); Engine.Step(); break;
 			case "show": foreach (string s in Show()) Console.WriteLine(s); break;
+			case "options": typeof(SROptions).GetMethod(a[1]).Invoke(SROptions.Current, null); break;
 			default: Console.WriteLine("unknown command: " + a[0]); break;
 		}
 	}

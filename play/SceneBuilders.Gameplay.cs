@@ -46,6 +46,7 @@ public static partial class SceneBuilders
 		TutorialManager tutorial = Make<TutorialManager>("TutorialManager");
 		tutorial.textLabel = Make<tk2dTextMesh>("TextLabel", tutorial.transform).gameObject;
 		tutorial.textLabel.AddComponent<ZalvozoTypewriterEffect>();
+		Tutorial(gm, tutorial);
 
 		// The easel, the painting on it and the current-section frame, as the managers share them.
 		gm.mainCamera = endOfLevel.mainCamera = mainCamera;
