@@ -39,6 +39,7 @@ public static class Player
 			case "background": Engine.SendApplicationPause(true); Engine.Step(); break;
 			case "foreground": Engine.SendApplicationPause(false); Engine.Step(); break;
 			case "show": foreach (string s in Show()) Console.WriteLine(s); break;
+			case "options": typeof(SROptions).GetMethod(a[1]).Invoke(SROptions.Current, null); break;
 			default: Console.WriteLine("unknown command: " + a[0]); break;
 		}
 	}
