@@ -123,13 +123,6 @@ public static partial class SceneBuilders
 		return press.gameObject;
 	}
 
-	// For a field the scene left empty: an object that is gone tests equal to null, as a missing one does.
-	static T Empty<T>(T obj) where T : Object
-	{
-		Object.DestroyImmediate(obj);
-		return obj;
-	}
-
 	// The four effects of a kind the particles manager picks from.
 	static T[] Four<T>(string name, Transform parent) where T : Component
 	{

@@ -12,9 +12,7 @@ public static partial class SceneBuilders
 		Make<RoomCharacters>("RoomCharacters");
 		LevelSelectManager m = Make<LevelSelectManager>("LevelSelectManager");
 		m.mainCamera = cam.GetComponent<Camera>();
-		// No frame is chosen yet: a missing reference, which the engine leaves as it is.
-		m.currentlyChosenPictureframe = Make<PictureframeClass>("None");
-		Object.DestroyImmediate(m.currentlyChosenPictureframe.gameObject);
+		m.currentlyChosenPictureframe = Empty(Make<PictureframeClass>("None"));
 		GameObject In(GameObject child, GameObject parent) { child.transform.parent = parent.transform; return child; }
 
 		// The mask transitions shown when the scene is entered from the halls or from gameplay.

@@ -36,6 +36,15 @@ public static partial class SceneBuilders
 		return obj.AddComponent<T>();
 	}
 
+	// For a field the scene left empty: an object that is gone tests equal to null, as a missing
+	// one does, and the engine leaves a field that holds one as it is.
+	static T Empty<T>(T obj) where T : UnityEngine.Object
+	{
+		Component c = obj as Component;
+		UnityEngine.Object.DestroyImmediate(c != null ? c.gameObject : obj);
+		return obj;
+	}
+
 	static GameObject Label(GameObject obj, string text)
 	{
 		obj.AddComponent<tk2dTextMesh>().text = text;
