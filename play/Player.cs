@@ -36,6 +36,7 @@ public static class Player
 			case "mouse": Input.SetMousePosition(new Vector3(Num(a[1]), Num(a[2]), 0f)); Engine.Step(); break;
 			case "mousedown": Input.SetMouseButton((int)Num(a[1]), true); Engine.Step(); break;
 			case "mouseup": Input.SetMouseButton((int)Num(a[1]), false); Engine.Step(); break;
+			case "attach": InControl.InputManager.AttachDevice(new InControl.InputDevice(a[1], a[1])); Engine.Step(); break;
 			case "background": Engine.SendApplicationPause(true); Engine.Step(); break;
 			case "foreground": Engine.SendApplicationPause(false); Engine.Step(); break;
 			case "show": foreach (string s in Show()) Console.WriteLine(s); break;

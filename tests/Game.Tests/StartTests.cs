@@ -85,7 +85,7 @@ public class StartTests : GameTest
 		Assert.False(Gsm.useGameController);
 		Assert.Contains("--Switching input to MOUSE", output.ToString());
 
-		InControl.InputManager.AttachDevice(new InControl.InputDevice("Pad", "Game pad"));
+		Do("attach Pad");
 		Assert.True(Gsm.useGameController);
 		Assert.Contains("sound: simple_chime", output.ToString());
 	}
