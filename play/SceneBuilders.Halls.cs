@@ -23,18 +23,15 @@ public static partial class SceneBuilders
 			room.featuringLabel = Make<tk2dTextMesh>("FeaturingLabel", room.transform);
 		}
 		m.buttonBackToMainMenu = Button("ButtonBackToMainMenu", m, "ButtonBackToMainMenuClicked");
-		m.buttonUpgradeScript = Make<ButtonUpgradeScript>("ButtonUpgrade");
+		m.buttonUpgradeScript = UpgradeButton("ButtonUpgrade");
 		m.buttonUpgrade = m.buttonUpgradeScript.gameObject;
-		tk2dUIItem upgrade = m.buttonUpgrade.AddComponent<tk2dUIItem>();
-		upgrade.sendMessageTarget = m.buttonUpgrade;
-		upgrade.SendMessageOnClickMethodName = "GoToUpgradeScene";
 		Label(new GameObject("TextMesh"), "Upgrade").transform.parent = Make<tk2dSprite>("ButtonGraphic", m.buttonUpgrade.transform).transform;
 		m.selectARoomLabel = Label(new GameObject("SelectARoomLabel"), "Select a room");
 		m.paywallLabel = Label(new GameObject("PaywallLabel"), "Upgrade to the full game to open this room");
 		m.plaqueMysteryMasterpiece = new GameObject("PlaqueMysteryMasterpiece");
-		Button("Button_ForGlory", m, "ClickedOnMMForGlory").transform.parent = m.plaqueMysteryMasterpiece.transform;
-		Button("Button_QuickFix", m, "ClickedOnMMQuickFix").transform.parent = m.plaqueMysteryMasterpiece.transform;
-		Button("Button_Cancel", m, "ClickedOnMMCancel").transform.parent = m.plaqueMysteryMasterpiece.transform;
+		Child(m.plaqueMysteryMasterpiece.transform, "Button_ForGlory", m, "ClickedOnMMForGlory");
+		Child(m.plaqueMysteryMasterpiece.transform, "Button_QuickFix", m, "ClickedOnMMQuickFix");
+		Child(m.plaqueMysteryMasterpiece.transform, "Button_Cancel", m, "ClickedOnMMCancel");
 	}
 
 	static void UpgradeScene()
@@ -62,7 +59,7 @@ public static partial class SceneBuilders
 			GameObject medal = Button("Medal_" + title, m, "ClickedOn_" + title);
 			medal.transform.parent = m.medalsContainer.transform;
 			medal.AddComponent<tk2dSprite>();
-			ArrowGridLinks(medal, -1f);
+			Links(medal);
 			Label(new GameObject("TextMesh_Title"), title).transform.parent = medal.transform;
 			foreach (string dialog in new[] { "JaggyDialog", "JaggyAchievement", "JaggyAchievementJustWon" })
 				Make<tk2dSprite>(dialog, medal.transform).gameObject.SetActive(false);
@@ -70,7 +67,7 @@ public static partial class SceneBuilders
 			typeof(AchievementsManager).GetField("achievement_" + title.Replace("This", "That")).SetValue(m, medal);
 		}
 		m.buttonBackToMainMenu = Button("ButtonBackToMainMenu", m, "ButtonBackToMainMenuClicked");
-		ArrowGridLinks(m.buttonBackToMainMenu, -1f);
+		Links(m.buttonBackToMainMenu);
 		m.buttonForward = Button("ButtonForward", m, "ButtonForwardClicked");
 	}
 

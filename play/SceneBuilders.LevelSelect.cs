@@ -13,7 +13,6 @@ public static partial class SceneBuilders
 		LevelSelectManager m = Make<LevelSelectManager>("LevelSelectManager");
 		m.mainCamera = cam.GetComponent<Camera>();
 		m.currentlyChosenPictureframe = Empty(Make<PictureframeClass>("None"));
-		GameObject In(GameObject child, GameObject parent) { child.transform.parent = parent.transform; return child; }
 
 		// The mask transitions shown when the scene is entered from the halls or from gameplay.
 		EMTransition Transition(string name)
@@ -28,47 +27,45 @@ public static partial class SceneBuilders
 		m.emTransition_fromGameplay = Transition("emTransition_fromGameplay");
 
 		m.buttonBackToHalls = Button("Button_BackToHalls", m, "GoToHallScene");
-		GameObject upgrade = Button("Button_Upgrade", m, "GoToUpgradeScene");
-		upgrade.GetComponent<tk2dUIItem>().sendMessageTarget = upgrade;
-		m.buttonUpgrade = upgrade.AddComponent<ButtonUpgradeScript>();
+		m.buttonUpgrade = UpgradeButton("Button_Upgrade");
 
 		m.plaque_chosenPainting = Make<tk2dSprite>("plaque_chosenPainting").gameObject;
-		Label(In(Button("Button_Paint", m, "ClickedOnPaintButton"), m.plaque_chosenPainting), "Paint");
+		Label(Child(m.plaque_chosenPainting.transform, "Button_Paint", m, "ClickedOnPaintButton"), "Paint");
 		m.buttonBackFromPlaquePaint = Button("Button_BackFromPaint", m, "ReturnToNormalScrollingFromFocusedPainting");
 
 		m.plaque_chooseDifficulty = Make<tk2dSprite>("plaque_chooseDifficulty").gameObject;
 		foreach (string b in new[] { "Normal1", "Normal2", "Normal3", "Pro1", "Pro2", "Master" })
 		{
 			string level = b.TrimEnd('1', '2', '3');
-			Label(In(Button("Button_" + b, m, "ClickedOnDifficulty_" + level), m.plaque_chooseDifficulty), level);
+			Label(Child(m.plaque_chooseDifficulty.transform, "Button_" + b, m, "ClickedOnDifficulty_" + level), level);
 		}
 		m.plaque_chooseDifficulty.SetActive(false);
 		m.buttonBackFromPlaqueChooseDifficulty = Button("Button_BackFromDifficulty", m, "GoFromChooseDifficultyBackToChosenPainting");
 
 		m.helpingHandStuffHolder = new GameObject("HelpingHand");
-		m.buttonHelpingHand = In(Button("Button_HelpingHand", m, "HelpingHandButtonPressed"), m.helpingHandStuffHolder);
-		m.helpingHandButtonLabel = Label(In(new GameObject("Label"), m.buttonHelpingHand), "Off").GetComponent<tk2dTextMesh>();
+		m.buttonHelpingHand = Child(m.helpingHandStuffHolder.transform, "Button_HelpingHand", m, "HelpingHandButtonPressed");
+		m.helpingHandButtonLabel = Label(Child(m.buttonHelpingHand.transform, "Label", null, null), "Off").GetComponent<tk2dTextMesh>();
 		m.plaque_helpingHandExplained = Make<tk2dSprite>("plaque_helpingHandExplained").gameObject;
-		In(Button("Button_Ok", m, "HelpingHandExplained_OkPressed"), m.plaque_helpingHandExplained);
+		Child(m.plaque_helpingHandExplained.transform, "Button_Ok", m, "HelpingHandExplained_OkPressed");
 		m.plaque_helpingHandExplained.SetActive(false);
 
 		// The Training Hall's tutorial checkbox is the on/off button itself.
 		m.tutorialOnOffStuffHolder = new GameObject("TutorialOnOff");
-		m.checkbox_Tutorial = m.buttonTutorialOnOff = In(Button("Button_TutorialOnOff", m, "ToggleTutorialOnOff"), m.tutorialOnOffStuffHolder);
+		m.checkbox_Tutorial = m.buttonTutorialOnOff = Child(m.tutorialOnOffStuffHolder.transform, "Button_TutorialOnOff", m, "ToggleTutorialOnOff");
 		m.checkbox_Tutorial.AddComponent<tk2dUIToggleControl>();
 
 		// The sticky note put on the painting saved from the pause menu, and the plaque it brings on.
 		m.saveStickyNoteSprite = Label(new GameObject("SaveStickyNote"), "Saved game");
 		m.saveStickyNoteSprite.SetActive(false);
 		m.plaqueSavedGame = Label(Make<tk2dSprite>("plaqueSavedGame").gameObject, "Resume your saved painting?");
-		In(Button("Button_Resume", m, "ResumeSavedStickynoteGame"), m.plaqueSavedGame);
-		In(Button("Button_Cancel", m, "CancelSavedStickynoteGame"), m.plaqueSavedGame);
+		Child(m.plaqueSavedGame.transform, "Button_Resume", m, "ResumeSavedStickynoteGame");
+		Child(m.plaqueSavedGame.transform, "Button_Cancel", m, "CancelSavedStickynoteGame");
 		m.plaqueSavedGame.SetActive(false);
 
 		m.voiceBubbleForArtistTalking = new GameObject("VoiceBubbleArtist");
 		m.voiceBubbleForArtistTalking_label = Make<tk2dTextMesh>("Label", m.voiceBubbleForArtistTalking.transform);
 		m.typewriterScriptArtist = m.voiceBubbleForArtistTalking_label.gameObject.AddComponent<ZalvozoTypewriterEffect_LevelSelect>();
-		m.voiceBubbleForArtistTalking_button = Label(In(Button("Button_Continue", m, "ButtonForwardClicked"), m.voiceBubbleForArtistTalking), "Continue");
+		m.voiceBubbleForArtistTalking_button = Label(Child(m.voiceBubbleForArtistTalking.transform, "Button_Continue", m, "ButtonForwardClicked"), "Continue");
 		m.voiceBubbleForArtistTalking_button.SetActive(false);
 		m.voiceBubbleForArtistTalking.SetActive(false);
 	}

@@ -29,8 +29,7 @@ public static partial class SceneBuilders
 		m.buttonHowToPlay = Button("Button_HowToPlay", m, "SlideOnHowToPlay");
 		m.buttonChangePlayer = Button("Button_ChangePlayer", m, "GoToChangePlayer");
 		m.buttonChangePlayer.AddComponent<tk2dSprite>();
-		m.buttonUpgrade = Make<ButtonUpgradeScript>("Button_Upgrade");
-		Wire(m.buttonUpgrade.gameObject, m.buttonUpgrade, "GoToUpgradeScene");
+		m.buttonUpgrade = UpgradeButton("Button_Upgrade");
 		m.ratePiBStuff = Label(new GameObject("RatePiB"), "Enjoying the game? Please rate it!");
 		Child(m.ratePiBStuff.transform, "Button_Rate", m, "RatePiB_ClickedOnRate");
 		Child(m.ratePiBStuff.transform, "Button_No", m, "RatePiB_ClickedOnNo");
@@ -179,13 +178,6 @@ public static partial class SceneBuilders
 	/// where the menu leaves the arrow in place when no button is there.</summary>
 	static void Links(params GameObject[] buttons)
 	{
-		foreach (GameObject b in buttons)
-		{
-			ZalvozoButtonExtraStuff links = b.AddComponent<ZalvozoButtonExtraStuff>();
-			links.linkToButton_up = new Vector2(0, -1);
-			links.linkToButton_down = new Vector2(0, 1);
-			links.linkToButton_left = new Vector2(-1, 0);
-			links.linkToButton_right = new Vector2(1, 0);
-		}
+		foreach (GameObject b in buttons) ArrowGridLinks(b, -1f);
 	}
 }

@@ -54,10 +54,17 @@ public static partial class SceneBuilders
 	/// <summary>A button wired in the scene to send METHOD to TARGET when clicked.</summary>
 	static GameObject Button(string name, Component target, string method)
 	{
-		tk2dUIItem item = Make<tk2dUIItem>(name);
-		item.sendMessageTarget = target.gameObject;
-		item.SendMessageOnClickMethodName = method;
-		return item.gameObject;
+		GameObject obj = new GameObject(name);
+		Wire(obj, target, method);
+		return obj;
+	}
+
+	/// <summary>The upgrade button, wired to its own GoToUpgradeScene.</summary>
+	static ButtonUpgradeScript UpgradeButton(string name)
+	{
+		ButtonUpgradeScript upgrade = Make<ButtonUpgradeScript>(name);
+		Wire(upgrade.gameObject, upgrade, "GoToUpgradeScene");
+		return upgrade;
 	}
 
 	static tk2dCamera Camera2d()

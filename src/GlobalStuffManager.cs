@@ -249,19 +249,25 @@ public class GlobalStuffManager : ZalvozoSingleton_PersistBetweenScenes<GlobalSt
 		return "player" + slot + ".pib";
 	}
 
-	private static object ReadObject(string path)
+	// What the stream opened holds, or null when it cannot be opened or read.
+	private static object ReadFrom(Func<Stream> open)
 	{
 		try
 		{
-			using (FileStream file = File.Open(path, FileMode.Open))
+			using (Stream stream = open())
 			{
-				return new BinaryFormatter().Deserialize(file);
+				return new BinaryFormatter().Deserialize(stream);
 			}
 		}
 		catch (Exception)
 		{
 			return null;
 		}
+	}
+
+	private static object ReadObject(string path)
+	{
+		return ReadFrom(() => File.Open(path, FileMode.Open));
 	}
 
 	private static void WriteObject(string path, object obj)
@@ -618,17 +624,7 @@ public class GlobalStuffManager : ZalvozoSingleton_PersistBetweenScenes<GlobalSt
 
 	private static object FromBase64(string text)
 	{
-		try
-		{
-			using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(text)))
-			{
-				return new BinaryFormatter().Deserialize(stream);
-			}
-		}
-		catch (Exception)
-		{
-			return null;
-		}
+		return ReadFrom(() => new MemoryStream(Convert.FromBase64String(text)));
 	}
 
 	public string GetPlayerSaveOnTheCloud_PlayerName()
