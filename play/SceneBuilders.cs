@@ -87,15 +87,44 @@ public static partial class SceneBuilders
 		ChangePlayersManager m = Make<ChangePlayersManager>("ChangePlayersManager");
 		m.theTk2dCamera = cam;
 		m.choosePlayerTextmesh = Label(new GameObject("ChoosePlayerLabel"), "Choose a player");
+		// The six slots, each with its delete button, and the way back.
+		for (int i = 1; i <= 6; i++)
+		{
+			GameObject slot = Button("addPlayerSlot" + i, m, "ClickedOnSlot" + i);
+			Child(slot.transform, "SlotSprite/Button_X", m, "ClickedOnDeletePlayerButton" + i);
+			Child(slot.transform, "SlotSprite", null, null).AddComponent<tk2dSlicedSprite>();
+			typeof(ChangePlayersManager).GetField("addPlayerSlot" + i).SetValue(m, slot);
+		}
+		m.buttonBackToMainMenu = Button("buttonBackToMainMenu", m, "GoToMainMenu");
 		m.pleaseEnterNameTextmesh = Label(new GameObject("PleaseEnterNameLabel"), "Please enter your name");
 		m.nameAlreadyInUseLabel = Label(new GameObject("NameAlreadyInUseLabel"), "Name already in use");
 		m.nameAlreadyInUseLabel.SetActive(false);
-		m.enterNameInputField = Make<tk2dUITextInput>("EnterNameInputField");
-		m.plaqueCloudLoadPlayer = Make<tk2dSprite>("PlaqueCloudLoadPlayer").gameObject;
-		m.plaqueCloudLoadPlayerLabel = Make<tk2dTextMesh>("Label", m.plaqueCloudLoadPlayer.transform);
-		m.plaqueCloudLoadPlayer.SetActive(false);
+		m.enterNameBox = new GameObject("EnterNameBox");
+		m.enterNameInputField = Make<tk2dUITextInput>("EnterNameInputField", m.enterNameBox.transform);
+		m.enterNameInputField.sendMessageTarget = m.gameObject;
+		m.enterNameInputField.SendMessageOnTextChangeMethodName = "TextOfInputFieldChanged_byPCKeyboardInput";
+		// The on-screen keyboard that the controller's arrow walks, row by row.
+		m.bigKeyboard = new GameObject("BigKeyboard");
+		foreach (string key in "Q W E R T Y U I O P A S D F G H J K L Z X C V B N M Backspace Space Done".Split(' '))
+			Links(Child(m.bigKeyboard.transform, "KeyboardButton-" + key, m, "Key_" + key + "_Clicked"));
+		m.bigKeyboard.SetActive(false);
+		m.plaqueDeletePlayer = Plaque("PlaqueDeletePlayer", m, "DoDeletePlayer_YesFromPlaque", "GoBackToChoosePlayername");
+		m.plaqueDeletePlayerLabel = m.plaqueDeletePlayer.transform.Find("Label").GetComponent<tk2dTextMesh>();
+		m.plaqueCloudLoadPlayer = Plaque("PlaqueCloudLoadPlayer", m, "AddCloudLoadPlayer_ToEmptySlot", "LoadCloudPlayer_ClickedCancel");
+		m.plaqueCloudLoadPlayerLabel = m.plaqueCloudLoadPlayer.transform.Find("Label").GetComponent<tk2dTextMesh>();
 		m.creditsLabel = Label(new GameObject("CreditsLabel"), "Credits");
 		m.creditsLabel.SetActive(false);
+	}
+
+	/// <summary>A hidden plaque with its question label and its Yes and Cancel buttons.</summary>
+	static GameObject Plaque(string name, Component target, string yes, string cancel)
+	{
+		GameObject plaque = Make<tk2dSprite>(name).gameObject;
+		Make<tk2dTextMesh>("Label", plaque.transform);
+		Child(plaque.transform, "Button_Yes", target, yes);
+		Child(plaque.transform, "Button_Cancel", target, cancel);
+		plaque.SetActive(false);
+		return plaque;
 	}
 
 	static void GhostIntroPt1()

@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's UI: items (buttons) that raise their events and send their scene-wired message when clicked from code, and toggles, scrollbars, text input, up/down buttons that keep their state.
+// Stand-in for 2D Toolkit's UI: items (buttons) that raise their events and send their scene-wired message when clicked from code, a text input that takes typed keys, and toggles, scrollbars, up/down buttons that keep their state.
 using System;
 using UnityEngine;
 
@@ -107,6 +107,8 @@ public class tk2dUIScrollbar : tk2dUIBaseItemControl
 public class tk2dUITextInput : tk2dUIBaseItemControl
 {
 	public int maxCharacterLength = 30;
+	public GameObject sendMessageTarget;
+	public string SendMessageOnTextChangeMethodName = "";
 	string text = "";
 
 	public bool IsFocus { get; private set; }
@@ -118,6 +120,17 @@ public class tk2dUITextInput : tk2dUIBaseItemControl
 	}
 
 	public void SetFocus(bool focus = true) { IsFocus = focus; }
+
+	// A focused field takes the keys typed this frame (Return as a newline, Backspace removes one) and sends the wired change message.
+	void Update()
+	{
+		if (!IsFocus || Input.inputString.Length == 0) return;
+		string typed = text;
+		foreach (char c in Input.inputString)
+			typed = c != '\b' ? typed + c : typed.Length > 0 ? typed.Substring(0, typed.Length - 1) : typed;
+		Text = typed;
+		Send(sendMessageTarget, SendMessageOnTextChangeMethodName, this);
+	}
 }
 
 public class tk2dUIUpDownButton : tk2dUIBaseItemControl

@@ -27,11 +27,11 @@ public abstract class GameTest : IDisposable
 		Boot();
 	}
 
-	/// <summary>Types a new player's name on the change-player screen's keys, then Done.</summary>
+	/// <summary>Clicks a new player's name on the change-player screen's keyboard, then Done.</summary>
 	protected void MakePlayer(params string[] letters)
 	{
-		foreach (string l in letters) Do("click ChangePlayersManager Key_" + l + "_Clicked");
-		Do("click ChangePlayersManager Key_Done_Clicked", "wait 1.5");
+		foreach (string l in letters) Do("click KeyboardButton-" + l);
+		Do("click KeyboardButton-Done", "wait 1.5");
 	}
 
 	/// <summary>The game went to SCENE, or asked for it while it is not in the build yet.</summary>

@@ -250,14 +250,14 @@ public class MenuTests : GameTest
 		Do("click OptionsMenu_Mobile/Button_CloudSave");
 		Assert.Contains("cloudTextMesh: Saved to cloud", Shown());
 
-		Do("load ChangePlayer_tk2d", "wait 0.5", "click ChangePlayersManager ClickedOnSlot2");
+		Do("load ChangePlayer_tk2d", "wait 0.5", "click addPlayerSlot2");
 		MakePlayer("A", "N", "N");
-		Do("load ChangePlayer_tk2d", "wait 0.5", "click ChangePlayersManager ClickedOnDeletePlayerButton1", "wait 0.5",
-			"click ChangePlayersManager DoDeletePlayer_YesFromPlaque", "load MainMenu_tk2d", "wait 0.5");
+		Do("load ChangePlayer_tk2d", "wait 0.5", "click addPlayerSlot1/SlotSprite/Button_X", "wait 0.5",
+			"click Button_Yes", "load MainMenu_tk2d", "wait 0.5");
 		ToOptions();
 		Do("click OptionsMenu_Mobile/Button_CloudLoad", "wait 1");
 		Assert.Contains("TOM", Shown());
-		Do("click ChangePlayersManager AddCloudLoadPlayer_ToEmptySlot", "wait 1");
+		Do("click PlaqueCloudLoadPlayer/Button_Yes", "wait 1");
 		Assert.Equal("player1.pib", PlayerPrefs.GetString("currentPlayerFile"));
 		Assert.Equal("TOM", Gsm.GetPlayerNamesFromPlayerStatsFiles()[0]);
 		Assert.Equal(7, Gsm.playerStatsData.checkmarkRibbonsWon);

@@ -27,7 +27,7 @@ public class StartTests : GameTest
 		BootPastLaunchOptions();
 		Do("wait 0.5");
 		Assert.Equal(ChangePlayersManager.CHANGEPLAYERSTATES.AddNewPlayer, Object.FindObjectOfType<ChangePlayersManager>().changePlayerState);
-		Do("click ChangePlayersManager Key_Done_Clicked");
+		Do("click KeyboardButton-Done");
 		Assert.False(File.Exists(Path.Combine(dataPath, "player1.pib")));
 
 		MakePlayer("T", "O", "M");
@@ -40,7 +40,7 @@ public class StartTests : GameTest
 	{
 		BootPastLaunchOptions();
 		MakePlayer("T", "O", "M");
-		Do("load ChangePlayer_tk2d", "wait 0.5", "click ChangePlayersManager ClickedOnSlot2");
+		Do("load ChangePlayer_tk2d", "wait 0.5", "click addPlayerSlot2");
 		MakePlayer("T", "O", "M");
 		Assert.Contains("NameAlreadyInUseLabel: Name already in use", Shown());
 		Assert.Equal("_none_", Gsm.GetPlayerNamesFromPlayerStatsFiles()[1]);
@@ -51,21 +51,59 @@ public class StartTests : GameTest
 	{
 		BootPastLaunchOptions();
 		MakePlayer("A", "N", "N");
-		Do("load ChangePlayer_tk2d", "wait 0.5", "click ChangePlayersManager ClickedOnSlot2");
+		Do("load ChangePlayer_tk2d", "wait 0.5", "click addPlayerSlot2");
 		MakePlayer("B", "O", "B");
 		Do("load ChangePlayer_tk2d", "wait 0.5");
 		string shown = Shown();
 		Assert.Contains("Text: ANN", shown);
 		Assert.Contains("Text: BOB", shown);
 
-		Do("click ChangePlayersManager ClickedOnSlot1", "wait 1");
+		Do("click addPlayerSlot1", "wait 1");
 		Assert.Equal("player1.pib", PlayerPrefs.GetString("currentPlayerFile"));
 		Assert.Equal("ANN", Gsm.playerStatsData.playerName);
 
-		Do("load ChangePlayer_tk2d", "wait 0.5", "click ChangePlayersManager ClickedOnDeletePlayerButton2", "wait 0.5",
-			"click ChangePlayersManager DoDeletePlayer_YesFromPlaque");
+		Do("load ChangePlayer_tk2d", "wait 0.5", "click addPlayerSlot2/SlotSprite/Button_X", "wait 0.5", "click Button_Cancel");
+		Assert.Equal("BOB", Gsm.GetPlayerNamesFromPlayerStatsFiles()[1]);
+		Do("click addPlayerSlot2/SlotSprite/Button_X", "wait 0.5");
+		Assert.Contains("Label: Are you sure | you want to delete | BOB ?", Shown());
+		Do("click Button_Yes");
 		Assert.Equal("_none_", Gsm.GetPlayerNamesFromPlayerStatsFiles()[1]);
 		Assert.Contains("Text: --add new player--", Shown());
+		Assert.DoesNotContain("Are you sure", Shown());
+		Do("click buttonBackToMainMenu", "wait 0.5");
+		Assert.Equal("MainMenu_tk2d", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TypingOnTheComputersKeyboardNamesThePlayer()
+	{
+		BootPastLaunchOptions();
+		Do("hold LeftShift", "key R", "key O", "key S", "key A", "release LeftShift", "key Space");
+		Assert.Contains("EnterNameInputField: [ROSA-]", Shown());
+		Do("key Backspace", "key Return", "wait 1.5");
+		Assert.Equal("ROSA", Gsm.GetPlayerNamesFromPlayerStatsFiles()[0]);
+		AssertWentTo("GhostIntroMovie_pt1_tk2d");
+
+		Do("load ChangePlayer_tk2d", "wait 0.5", "click addPlayerSlot2", "hold LeftShift", "key R", "key O", "key S", "key A", "release LeftShift", "key Return");
+		Assert.Contains("NameAlreadyInUseLabel: Name already in use", Shown());
+		Assert.Equal("_none_", Gsm.GetPlayerNamesFromPlayerStatsFiles()[1]);
+	}
+
+	[Fact]
+	public void ControllerChoosesASlotWalksTheKeyboardDeletesAndGoesBack()
+	{
+		BootPastLaunchOptions();
+		MakePlayer("A", "N", "N");
+		// The first key switches to the controller; then down to slot 2, a new player.
+		Do("load ChangePlayer_tk2d", "wait 0.5", "key DownArrow", "wait 1", "key DownArrow", "key Return", "wait 0.2");
+		// The arrow walks from Q to D; keypad Enter presses it, and as a newline in the name field ends the name.
+		Do("key RightArrow", "key RightArrow", "key DownArrow", "key KeypadEnter", "wait 1.5");
+		Assert.Equal("D", Gsm.GetPlayerNamesFromPlayerStatsFiles()[1]);
+
+		Do("load ChangePlayer_tk2d", "wait 0.5", "key UpArrow", "key X", "wait 0.5", "key RightArrow", "key Return");
+		Assert.Equal("_none_", Gsm.GetPlayerNamesFromPlayerStatsFiles()[0]);
+		Do("key Escape", "wait 0.5");
+		Assert.Equal("MainMenu_tk2d", Application.loadedLevelName);
 	}
 
 	[Fact]
