@@ -53,6 +53,9 @@ public static class Player
 		{
 			tk2dUIItem item = obj.GetComponent<tk2dUIItem>();
 			if (item == null) { Console.WriteLine("no tk2dUIItem on " + a[1]); return; }
+			// A tap: a disabled item or collider takes none.
+			BoxCollider collider = obj.GetComponent<BoxCollider>();
+			if (!item.enabled || (collider != null && !collider.enabled)) { Console.WriteLine("the tap on " + a[1] + " lands on nothing: it is disabled"); return; }
 			item.SimulateClick();
 		}
 		else if (a.Length == 3) obj.SendMessage(a[2]);

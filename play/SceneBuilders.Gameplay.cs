@@ -42,7 +42,7 @@ public static partial class SceneBuilders
 		gm.paintbrushForCanvasSR = Make<SpriteRenderer>("PaintbrushForCanvas", particles.transform);
 		particles.paintbrush_forCanvas = gm.paintbrushForCanvasSR.gameObject;
 		particles.paintbrush_forCanvas.AddComponent<Animation>();
-		Make<OptionsMenuScript>("OptionsMenuScriptHolder");
+		OptionsMenuScript options = Make<OptionsMenuScript>("OptionsMenuScriptHolder");
 		// The tutorial's text types itself out.
 		TutorialManager tutorial = Make<TutorialManager>("TutorialManager");
 		tutorial.textLabel = Make<tk2dTextMesh>("TextLabel", tutorial.transform).gameObject;
@@ -95,6 +95,7 @@ public static partial class SceneBuilders
 		Make<tk2dTextMesh>("ExisitngSaveTitleLabel", pause.quitMenuOverwritePlaque.transform);
 		pause.optionsMenu_mobile = Plaque("OptionsMenu_Mobile", "Options",
 			"Button_Back", "OptionsMenu_backButtonClicked", "Button_Controls", "RebindControlsButtonClicked");
+		ResolutionButtons(options, pause.optionsMenu_mobile);
 		RebindControlsScript rebind = pause.rebindControlsScript = Make<RebindControlsScript>("RebindControlsScript", pause.transform);
 		rebind.gameControllerArrow = pause.gameControllerArrow;
 		GameObject controlsBack = rebind.button_backToOptions = Button("Button_Back", pause, "RebindControlsMenu_backButtonClicked");

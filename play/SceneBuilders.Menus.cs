@@ -14,8 +14,9 @@ public static partial class SceneBuilders
 		m.buttonPlay = Child(o, "Button_Play", m, "ClickedPlay");
 		m.checkbox_restrictMouseToXorY = o.checkbox_RestrictMouse = Checkbox(o, "Checkbox_RestrictMouse", o, "ToggleRestrictMouseCheckbox");
 		m.checkbox_fullscreen = o.checkbox_Fullscreen = Checkbox(o, "Checkbox_Fullscreen", null, null);
-		m.buttonLeftResolution = Child(o, "Button_ResolutionLeft", null, null);
-		m.buttonRightResolution = Child(o, "Button_ResolutionRight", null, null);
+		m.buttonLeftResolution = o.button_screenResLower = Child(o, "Button_ResolutionLeft", o, "ScreenResLowerButtonClicked");
+		m.buttonRightResolution = o.button_screenResHigher = Child(o, "Button_ResolutionRight", o, "ScreenResHigherButtonClicked");
+		o.label_screenRes = Label(Child(o, "ResolutionLabel", null, null), "");
 		Links(m.buttonPlay, m.checkbox_restrictMouseToXorY, m.checkbox_fullscreen, m.buttonLeftResolution, m.buttonRightResolution);
 	}
 
@@ -81,6 +82,18 @@ public static partial class SceneBuilders
 			Child(o, "Button_Controls", controls, "RebindControlsButtonClicked"),
 			Child(o, "Button_CloudLoad", o, "CloudLoadButtonClicked"), Child(o, "Button_CloudSave", o, "CloudSaveButtonClicked"));
 		Checkbox(o, "Checkbox_EnableGameController", o, "ToggleGamecontrollerCheckbox");
+		ResolutionButtons(o, o);
+	}
+
+	/// <summary>The resolution's lower and higher buttons with its label, Apply and the
+	/// fullscreen checkbox, under PANEL, wired to O.</summary>
+	static void ResolutionButtons(OptionsMenuScript o, Component panel)
+	{
+		o.button_screenResLower = Child(panel, "Button_ScreenResLower", o, "ScreenResLowerButtonClicked");
+		o.button_screenResHigher = Child(panel, "Button_ScreenResHigher", o, "ScreenResHigherButtonClicked");
+		o.label_screenRes = Label(Child(panel, "ResolutionLabel", null, null), "");
+		o.button_applyResolution = Child(panel, "Button_ApplyResolution", o, "StartResolutionChangeCoroutine");
+		o.checkbox_Fullscreen = Checkbox(panel, "Checkbox_Fullscreen", null, null);
 	}
 
 	/// <summary>The controls panel: Defaults and a change button per binding shown.</summary>
@@ -146,21 +159,24 @@ public static partial class SceneBuilders
 		return Child(parent.transform, name, target, method);
 	}
 
-	static void Wire(GameObject obj, Component target, string method)
+	static tk2dUIItem Wire(GameObject obj, Component target, string method)
 	{
 		obj.AddComponent<BoxCollider>();
 		tk2dUIItem item = obj.AddComponent<tk2dUIItem>();
 		item.sendMessageTarget = target.gameObject;
 		item.SendMessageOnClickMethodName = method;
+		return item;
 	}
 
-	/// <summary>A checkbox: a toggle that flips when clicked and sends METHOD to TARGET.</summary>
+	/// <summary>A checkbox: a toggle that flips when its CheckboxButton is clicked and sends
+	/// METHOD to TARGET.</summary>
 	static GameObject Checkbox(Component parent, string name, Component target, string method)
 	{
 		GameObject obj = Child(parent, name, null, null);
 		tk2dUIToggleControl toggle = obj.AddComponent<tk2dUIToggleControl>();
 		if (target != null) toggle.sendMessageTarget = target.gameObject;
 		toggle.SendMessageOnToggleMethodName = method;
+		toggle.uiItem = Wire(Child(obj.transform, "CheckboxButton", null, null), toggle, null);
 		return obj;
 	}
 

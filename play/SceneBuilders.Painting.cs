@@ -1,6 +1,7 @@
 // What painting a puzzle needs of the gameplay scene beyond its managers: the zoom button, the
-// pinch-to-zoom tip, the helping hand, the easel that opens the section chooser with its label
-// and done marks, the row/column highlight that the options colour, the undo panel's labels.
+// pinch-to-zoom tip, the helping hand, the easel that opens the section chooser with its labels
+// (Choose a section, Section complete) and done marks, the row/column highlight that the options
+// colour, the undo panel's labels.
 using UnityEngine;
 
 public static partial class SceneBuilders
@@ -24,6 +25,8 @@ public static partial class SceneBuilders
 		Wire(gm.easel, chooser, "ClickedOnEasel");
 		chooser.chooseSectionLabel = Hidden(Make<tk2dTextMesh>("ChooseSectionLabel")).gameObject;
 		chooser.chooseSectionLabel.GetComponent<tk2dTextMesh>().text = "Choose a section";
+		chooser.sectionCompleteLabel = Hidden(Make<tk2dTextMesh>("SectionCompleteLabel")).gameObject;
+		chooser.sectionCompleteLabel.GetComponent<tk2dTextMesh>().text = "Section complete";
 		chooser.checkmarkPrefab = Label(Engine.Prefab("Checkmark"), "done");
 		chooser.checkmarkPrefab.AddComponent<tk2dSprite>();
 

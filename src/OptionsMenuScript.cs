@@ -13,6 +13,7 @@ public class OptionsMenuScript : MonoBehaviour
 	public GameObject button_screenResLower;
 	public GameObject button_screenResHigher;
 	public GameObject button_applyResolution;
+	public GameObject label_screenRes;
 	public GameObject label_cloudInfo;
 	public GameObject button_ChangeQuality;
 	public GameObject label_quality;
@@ -126,6 +127,15 @@ public class OptionsMenuScript : MonoBehaviour
 		checkbox_Gamecontroller.GetComponent<tk2dUIToggleControl>().IsOn = ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.useGameController;
 
 		SetMenuStuffForRowColHighlight();
+
+		for (int i = 0; i < screenResolutionsList.Count; i++)
+		{
+			if (screenResolutionsList[i].width == Screen.width && screenResolutionsList[i].height == Screen.height)
+			{
+				screenResolutionsArrayIndex = i;
+			}
+		}
+		SetScreenResLabel();
 
 		SetCreditsButtonEnableState(true);
 		if (Application.loadedLevelName == "Gameplay_tk2d")
@@ -565,6 +575,23 @@ public class OptionsMenuScript : MonoBehaviour
 		}
 	}
 
+
+	public void ScreenResLowerButtonClicked()
+	{
+		screenResolutionsArrayIndex = Mathf.Max(screenResolutionsArrayIndex - 1, 0);
+		SetScreenResLabel();
+	}
+
+	public void ScreenResHigherButtonClicked()
+	{
+		screenResolutionsArrayIndex = Mathf.Min(screenResolutionsArrayIndex + 1, screenResolutionsList.Count - 1);
+		SetScreenResLabel();
+	}
+
+	public void SetScreenResLabel()
+	{
+		label_screenRes.GetComponent<tk2dTextMesh>().text = screenResolutionsList[screenResolutionsArrayIndex].width + " x " + screenResolutionsList[screenResolutionsArrayIndex].height;
+	}
 
 	public void StartResolutionChangeCoroutine()
 	{

@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's UI: items (buttons) that raise their events and send their scene-wired message when clicked from code, a text input that takes typed keys, and toggles, scrollbars, up/down buttons that keep their state.
+// Stand-in for 2D Toolkit's UI: items (buttons) that raise their events and send their scene-wired message when clicked from code, toggles flipped by a click on their item, a text input that takes typed keys, and scrollbars, up/down buttons that keep their state.
 using System;
 using UnityEngine;
 
@@ -29,7 +29,7 @@ public class tk2dUIItem : MonoBehaviour
 
 public class tk2dUIBaseItemControl : MonoBehaviour
 {
-	tk2dUIItem item;
+	protected tk2dUIItem item;
 
 	// The item that drives this control: the one on the same object, added when there is none.
 	public tk2dUIItem uiItem
@@ -70,6 +70,10 @@ public class tk2dUIToggleButton : tk2dUIBaseItemControl
 			if (OnToggle != null) OnToggle(this);
 		}
 	}
+
+	// As 2D Toolkit's: a click on the item the scene gave the toggle flips it, while the toggle is enabled.
+	void OnEnable() { if ((object)item != null) item.OnClick += ZalvozoSimulateClick; }
+	void OnDisable() { if ((object)item != null) item.OnClick -= ZalvozoSimulateClick; }
 
 	// The game's own addition: a click from code flips the toggle, raises OnToggle and sends the wired message.
 	public void ZalvozoSimulateClick()

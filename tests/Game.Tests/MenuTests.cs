@@ -26,17 +26,6 @@ public class MenuTests : GameTest
 	bool IsOn(GameObject checkbox) { return checkbox.GetComponent<tk2dUIToggleControl>().IsOn; }
 
 	[Fact]
-	public void LaunchOptionsPlayAppliesTheResolutionAndGoesOn()
-	{
-		Boot();
-		Do("click LaunchOptionsPlaque/Checkbox_Fullscreen ZalvozoSimulateClick", "click Button_Play", "wait 0.2");
-		Assert.Equal(Screen.resolutions[0].width, Screen.width);
-		Assert.True(Screen.fullScreen);
-		Assert.Equal(1, PlayerPrefs.GetInt("launchOptionsSceneDone"));
-		Assert.Equal("ChangePlayer_tk2d", Application.loadedLevelName);
-	}
-
-	[Fact]
 	public void LaunchOptionsControllerArrowSelectsWhatItIsOver()
 	{
 		Boot();
@@ -146,8 +135,8 @@ public class MenuTests : GameTest
 	{
 		ToMainMenu();
 		ToOptions();
-		Do("click OptionsMenu_Mobile StartResolutionChangeCoroutine", "wait 0.5");
-		Assert.Equal(Screen.resolutions[0].height, Screen.height);
+		Do("click Button_ScreenResLower", "click OptionsMenu_Mobile/Checkbox_Fullscreen/CheckboxButton", "click Button_ApplyResolution", "wait 0.5");
+		Assert.True(Screen.height == Screen.resolutions[0].height && Screen.fullScreen);
 		Assert.Equal("MainMenu_tk2d", Application.loadedLevelName);
 		Assert.Equal(3, output.ToString().Split("----------MainMenu scene").Length);
 	}
@@ -167,7 +156,7 @@ public class MenuTests : GameTest
 		Gsm.tutorialIsOn = false;
 		Do("load Gameplay_tk2d", "wait 6");
 		ZalvozoDelegatesAndEvents.Inst.SetGameControllerAsInputMode();
-		Do("key Space", "click OptionsMenuScriptHolder StartResolutionChangeCoroutine", "wait 1");
+		Do("key Space", "click Button_Pause", "wait 1", "click Button_options", "wait 1", "click Button_ScreenResLower", "click Button_ApplyResolution", "wait 1");
 		Assert.Equal(Screen.resolutions[0].height, Screen.height);
 		Assert.Contains("--loading tempsave.pib--", output.ToString());
 		Assert.Contains("PaintingTitleLabel: \"Sunflower\"", Shown());
@@ -261,5 +250,44 @@ public class MenuTests : GameTest
 		Assert.Equal("player1.pib", PlayerPrefs.GetString("currentPlayerFile"));
 		Assert.Equal("TOM", Gsm.GetPlayerNamesFromPlayerStatsFiles()[0]);
 		Assert.Equal(7, Gsm.playerStatsData.checkmarkRibbonsWon);
+	}
+
+	// Issue 14: choosing the resolution, checkboxes flipped by their button, greyed items.
+
+	[Fact]
+	public void LaunchOptionsArrowsStepThroughTheResolutionsAndPlayAppliesIt()
+	{
+		Boot();
+		Do("click Button_ResolutionLeft", "click Button_ResolutionLeft", "click Button_ResolutionLeft");
+		Assert.Contains("ResolutionLabel: 1024 x 768", Shown());
+		Do("click Button_ResolutionRight", "click Button_ResolutionRight");
+		Assert.Contains("ResolutionLabel: 1366 x 768", Shown());
+		Do("click LaunchOptionsPlaque/Checkbox_Fullscreen/CheckboxButton", "click Button_Play", "wait 0.2");
+		Assert.True(Screen.width == 1366 && Screen.height == 768 && Screen.fullScreen);
+		Assert.Equal(1, PlayerPrefs.GetInt("launchOptionsSceneDone"));
+		Assert.Equal("ChangePlayer_tk2d", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ACheckboxFlipsOnceWhenItsButtonIsTapped()
+	{
+		Boot();
+		Do("click LaunchOptionsPlaque/Checkbox_RestrictMouse/CheckboxButton");
+		Assert.True(Gsm.restrictMouseToXorYAxis && IsOn(Options.checkbox_RestrictMouse));
+		Do("click LaunchOptionsPlaque/Checkbox_RestrictMouse/CheckboxButton");
+		Assert.False(Gsm.restrictMouseToXorYAxis || IsOn(Options.checkbox_RestrictMouse));
+	}
+
+	[Fact]
+	public void AGreyedCheckboxOrADisabledColliderTakesNoTap()
+	{
+		ToMainMenu();
+		ToOptions();
+		Do("click OptionsMenu_Mobile/Checkbox_VirtualGamepad/CheckboxButton");
+		bool zoom = Gsm.zoomModeIsOn;
+		Do("click OptionsMenu_Mobile/Checkbox_EnableZoom/CheckboxButton");
+		Assert.True(Gsm.zoomModeIsOn == zoom && !IsOn(Options.checkbox_EnableZoom));
+		Do("click OptionsMenu_Mobile/Button_Credits", "click OptionsMenu_Mobile/Button_Credits");
+		Assert.Equal(2, output.ToString().Split("lands on nothing").Length - 1);
 	}
 }
