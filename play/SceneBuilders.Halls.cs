@@ -69,6 +69,22 @@ public static partial class SceneBuilders
 		m.buttonBackToMainMenu = Button("ButtonBackToMainMenu", m, "ButtonBackToMainMenuClicked");
 		Links(m.buttonBackToMainMenu);
 		m.buttonForward = Button("ButtonForward", m, "ButtonForwardClicked");
+		// The timelines. The opening one ends by letting medal clicks in (and deactivating
+		// itself); the won one ends in the medal's shake, which goes on by itself to the forward
+		// button or the crown; the crown's ends in the credits.
+		m.sequenceNormal = Timeline("sequenceNormal", m.transform)
+			.At(0.8f, m.Start_VariousStuff)
+			.At(1.2f, m.Set_doingCameraZoomInAni_ToFalse);
+		m.sequenceWonAchievement = Timeline("sequenceWonAchievement", m.transform)
+			.At(0.3f, m.PlayBellForAchievementWonTextAni)
+			.At(0.5f, m.StartMusicForWonAchievement)
+			.At(1f, m.DoCameraFlashStuff_A)
+			.At(1.4f, m.DoCameraFlashStuff_B)
+			.At(2f, m.FadeOutCrowdSound)
+			.At(2.5f, m.StartShakingWonAchievement);
+		m.sequenceCrown = Timeline("sequenceCrown", m.transform)
+			.At(2f, m.PlaySoundNowIAmTheMasterpiece)
+			.At(4f, m.GoToCreditsAfterCrownAni);
 	}
 
 	// The controller arrow's moves from a button of a grid menu, as grid offsets; a move onto an

@@ -11,8 +11,8 @@ public static partial class SceneBuilders
 		Add("FirstLoadedScene", FirstLoadedScene);
 		Add("ChangePlayer_tk2d", ChangePlayer);
 		Add("GhostIntroMovie_pt1_tk2d", GhostIntroPt1);
-		Add("GhostIntroMovie_pt2_tk2d", () => Make<GhostIntro_pt2_Manager>("GhostIntro_pt2_Manager"));
-		Add("GhostIntroMovie_pt3_tk2d", () => Make<GhostIntro_pt3_Manager>("GhostIntro_pt3_Manager"));
+		Add("GhostIntroMovie_pt2_tk2d", GhostIntroPt2);
+		Add("GhostIntroMovie_pt3_tk2d", GhostIntroPt3);
 		Add("GhostIntroMovie_pt4_tk2d", GhostIntroPt4);
 		Add("Halls_tk2d", Halls);
 		Add("UpgradeScene", UpgradeScene);
@@ -65,6 +65,15 @@ public static partial class SceneBuilders
 		ButtonUpgradeScript upgrade = Make<ButtonUpgradeScript>(name);
 		Wire(upgrade.gameObject, upgrade, "GoToUpgradeScene");
 		return upgrade;
+	}
+
+	/// <summary>A uSequencer timeline; the builder gives it its events. Its times are the builders'
+	/// own plain choice, not the original scenes'.</summary>
+	static WellFired.USSequencer Timeline(string name, Transform parent = null, bool playOnStart = false)
+	{
+		WellFired.USSequencer sequence = Make<WellFired.USSequencer>(name, parent);
+		sequence.playOnStart = playOnStart;
+		return sequence;
 	}
 
 	static tk2dCamera Camera2d()
@@ -134,6 +143,28 @@ public static partial class SceneBuilders
 		m.skipButton = Button("Button_Skip", m, "DoSkip");
 		m.skipButtonLabel = Label(new GameObject("Label"), "Skip");
 		m.skipButtonLabel.transform.parent = m.skipButton.transform;
+		// The intro music fades (and Skip with it) before the pancakes music, which comes back
+		// from the volume that fade left at 0.
+		Timeline("Sequence_pt1", null, true)
+			.At(1f, m.PlaySFXGhostUpThroughFloor)
+			.At(4f, m.FadeOutIntroMusic)
+			.At(6.5f, m.PlayMusicPancakes)
+			.At(10f, () => Application.LoadLevel("GhostIntroMovie_pt2_tk2d"));
+	}
+
+	static void GhostIntroPt2()
+	{
+		Make<GhostIntro_pt2_Manager>("GhostIntro_pt2_Manager");
+		Timeline("Sequence_pt2", null, true).At(4f, () => Application.LoadLevel("GhostIntroMovie_pt3_tk2d"));
+	}
+
+	static void GhostIntroPt3()
+	{
+		GhostIntro_pt3_Manager m = Make<GhostIntro_pt3_Manager>("GhostIntro_pt3_Manager");
+		Timeline("Sequence_pt3", null, true)
+			.At(0.5f, m.StartShakingEyebrowsAndMouth)
+			.At(3f, m.FadeOutIntroMusic)
+			.At(4f, m.Load_pt4);
 	}
 
 	static void GhostIntroPt4()
@@ -149,5 +180,10 @@ public static partial class SceneBuilders
 		m.typewriterScriptArtist = m.voiceBubbleLabelArtist.gameObject.AddComponent<ZalvozoTypewriterEffect_GhostIntro>();
 		m.voiceBubbleGhost.SetActive(false);
 		m.voiceBubbleArtist.SetActive(false);
+		// The scene opens on the ghost's first line; the forward button's sixth line plays
+		// theSequence, which brings the artist's greeting. Both methods are private, so the
+		// events send them as the scene's timeline would.
+		Timeline("Sequence_pt4", null, true).At(0f, () => m.gameObject.SendMessage("ChangeVoiceBubble0"));
+		m.theSequence = Timeline("theSequence", m.transform).At(1.5f, () => m.gameObject.SendMessage("ChangeVoiceBubble6_pt2"));
 	}
 }

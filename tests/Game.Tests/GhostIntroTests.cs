@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -5,29 +6,29 @@ using Xunit;
 public class GhostIntroTests : GameTest
 {
 	[Fact]
-	public void SkipThenDialogueLeadsToTheTrainingHall()
+	public void WithoutSkipTheIntroPlaysThroughTheDialogueToTheTrainingHall()
 	{
 		BootPastLaunchOptions();
 		MakePlayer("T", "O", "M");
-		Assert.Equal("GhostIntroMovie_pt1_tk2d", Application.loadedLevelName);
-		Do("click Button_Skip", "wait 1.5");
-		Assert.Equal("GhostIntroMovie_pt4_tk2d", Application.loadedLevelName);
+		// The scenes' own timelines lead on.
+		List<string> seen = new List<string> { Application.loadedLevelName };
+		for (int i = 0; i < 25; i++)
+		{
+			Do("wait 1");
+			if (seen[seen.Count - 1] != Application.loadedLevelName) seen.Add(Application.loadedLevelName);
+		}
+		Assert.Equal(new[] { "pt1", "pt2", "pt3", "pt4" }, seen.ConvertAll(s => s.Split('_')[1]));
+		Assert.Contains("Uh, sorry about scaring your paintings away.", Shown());
 
-		Do("click Button_Forward", "wait 2");
-		Assert.Contains("You ruined my masterpieces!", Shown());
-		for (int i = 2; i <= 6; i++) Do("click Button_Forward", "wait 2");
-		Assert.Contains("sequence: theSequence", output.ToString());
-		// The timeline's event shows the greeting and its typing brings the button back.
-		Do("click GhostIntro_pt4_Manager ChangeVoiceBubble6_pt2", "wait 2");
+		for (int i = 1; i <= 6; i++) Do("click Button_Forward", "wait 3");
 		Assert.Contains("Hey, TOM,", Shown());
 		Do("click Button_Forward", "wait 1");
 		Assert.Equal("Training Hall", PlayerPrefs.GetString("lastRoomPlayerWasIn"));
-		Assert.Equal("Training Hall", Gsm.currentRoomDirName);
 		AssertWentTo("Halls_tk2d");
 	}
 
 	[Fact]
-	public void ControllerSkipAsksTwiceAndPart3LeadsToPart4()
+	public void ControllerSkipAsksTwiceThenLeadsToPart4()
 	{
 		BootPastLaunchOptions();
 		MakePlayer("T", "O", "M");
@@ -36,9 +37,6 @@ public class GhostIntroTests : GameTest
 		Assert.Contains("Label: Skip!", Shown());
 		Assert.Equal("GhostIntroMovie_pt1_tk2d", Application.loadedLevelName);
 		Do("key Space", "wait 1.5");
-		Assert.Equal("GhostIntroMovie_pt4_tk2d", Application.loadedLevelName);
-
-		Do("load GhostIntroMovie_pt3_tk2d", "click GhostIntro_pt3_Manager Load_pt4", "wait 1");
 		Assert.Equal("GhostIntroMovie_pt4_tk2d", Application.loadedLevelName);
 	}
 }

@@ -94,10 +94,9 @@ public class HallsTests : GameTest
 		BootPastLaunchOptions();
 		MakePlayer("T", "O", "M");
 		Gsm.playerStatsData.timerRibbonsWon = 1;
-		Do("load Achievements_tk2d", "wait 0.5");
-		Assert.Contains("sequence: sequenceNormal", output.ToString());
-		// The opening timeline's events.
-		Do("click AchievementsManager Set_doingCameraZoomInAni_ToFalse", "click AchievementsManager Start_VariousStuff");
+		// A medal click waits for the opening timeline.
+		Do("load Achievements_tk2d", "wait 0.5", "click Medal_PaintedFromMemory", "wait 1.5");
+		Assert.False(Player.Find("Medals/Medal_PaintedFromMemory/JaggyDialog").activeSelf);
 		Assert.True(Player.Find("Medals/Medal_PickingUpSpeed/GoldMedal").activeSelf);
 		Assert.Equal("10%", Player.Find("Medals/Medal_FastAndPretty/MeterAndStuff/Label").GetComponent<tk2dTextMesh>().text);
 		Assert.True(Player.Find("Medals/Medal_PaintedFromMemory/QuestionmarkSprite").activeSelf);

@@ -116,17 +116,16 @@ public class Issue9Tests : GameTest
 		PaintAndWin();
 		Do("key Space", "wait 4", "key Space", "wait 0.5");
 		Assert.Equal("Achievements_tk2d", Application.loadedLevelName);
-		Assert.Contains("sequence: sequenceWonAchievement", output.ToString());
 		Assert.Equal("100%", Player.Find("Medals/Medal_ToldYouImAnArtist/MeterAndStuff/Label").GetComponent<tk2dTextMesh>().text);
 		// Seven Normal ribbons of the fifty that win ExtremelyNormal; one room of five.
 		Assert.Contains("Label: 14%", Shown());
 		Assert.Contains("Label: 20%", Shown());
 
-		// The won-achievement timeline's event.
-		Do("click AchievementsManager StartShakingWonAchievement", "wait 4");
+		// Its timeline turns the medal gold, then the forward button leads on.
+		Do("wait 6");
 		Assert.True(Active("Medals/Medal_ToldYouImAnArtist/GoldMedal"));
 		Assert.Empty(Gsm.justWonAchievementsList);
-		Do("key Space", "wait 0.5");
+		Do("click ButtonForward", "wait 0.5");
 		AssertWentTo("Halls_tk2d");
 	}
 
