@@ -174,6 +174,7 @@ public class ChangePlayersManager : MonoBehaviour
 			ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.doCreditsAniAfterCrownAni = false;
 			ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.clickedOnCreditsButtonFromMainMenu = false;
 			doingCreditsAni = true;
+			creditsAniIsPlaying = true;
 			DoCreditsAni();
 		}
 

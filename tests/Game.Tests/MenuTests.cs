@@ -200,6 +200,7 @@ public class MenuTests : GameTest
 		Do("click OptionsMenu_Mobile/Button_Credits", "wait 1");
 		Assert.Equal("ChangePlayer_tk2d", Application.loadedLevelName);
 		Assert.Contains("CreditsLabel: Credits", Shown());
+		Assert.Contains("playlist: ChangePlayer_CreditsAni", output.ToString());
 		Do("wait 50");
 		Assert.Equal("MainMenu_tk2d", Application.loadedLevelName);
 	}
