@@ -60,6 +60,7 @@ public static partial class SceneBuilders
 		m.plaqueSavedGame = Label(Make<tk2dSprite>("plaqueSavedGame").gameObject, "Resume your saved painting?");
 		Child(m.plaqueSavedGame.transform, "Button_Resume", m, "ResumeSavedStickynoteGame");
 		Child(m.plaqueSavedGame.transform, "Button_Cancel", m, "CancelSavedStickynoteGame");
+		Child(m.plaqueSavedGame.transform, "Button_StartOver", m, "StartOverStickynoteGame");
 		m.plaqueSavedGame.SetActive(false);
 
 		m.voiceBubbleForArtistTalking = new GameObject("VoiceBubbleArtist");

@@ -1960,6 +1960,10 @@ public class LevelSelectManager : MonoBehaviour {
       Application.LoadLevel("Gameplay_tk2d");
    }
    public void StartOverStickynoteGame() {
+      plaqueSavedGame.SetActive(false);
+      GameObject whiteBorderSprite = currentlyChosenPictureframe.transform.FindChild("HolderOfStuffToScale/whiteBorderSprite").gameObject;
+      plaque_chosenPaintingPos = new Vector3(currentlyChosenPictureframe.transform.position.x, whiteBorderSprite.renderer.bounds.min.y - 160f, plaque_chosenPainting.transform.position.z);
+      plaque_chosenPainting.transform.position = plaque_chosenPaintingPos;
       ClickedOnPaintButton();
    }
    public void CancelSavedStickynoteGame() {

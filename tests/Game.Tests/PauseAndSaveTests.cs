@@ -127,6 +127,24 @@ public class PauseAndSaveTests : GameTest
 	}
 
 	[Fact]
+	public void StartOverOnTheStickyNotesPlaqueOffersTheDifficultiesOfABigPainting()
+	{
+		BootPastLaunchOptions();
+		MakePlayer("T", "O", "M");
+		Register("Sunflower", 20, 10);
+		Gsm.playerStatsData.sawArtistTalkingLevelSelect1 = true;
+		Start("Sunflower");
+		Do("click Button_Pause", "wait 1", "click Button_quit", "wait 1", "click Button_yes", "wait 3");
+		Do("click pictureframePrefab(Clone)", "wait 1", "click Button_StartOver", "wait 1");
+		Assert.Contains("Button_Normal2: Normal\nButton_Pro1: Pro", Shown());
+		Assert.DoesNotContain("plaqueSavedGame", Shown());
+		// Back brings the painting's plaque on under its frame.
+		LevelSelectManager lsm = Object.FindObjectOfType<LevelSelectManager>();
+		Do("click Button_BackFromDifficulty", "wait 1");
+		Assert.Equal(lsm.currentlyChosenPictureframe.transform.FindChild("HolderOfStuffToScale/whiteBorderSprite").renderer.bounds.min.y - 160f, lsm.plaque_chosenPainting.transform.position.y);
+	}
+
+	[Fact]
 	public void SavingOverAnotherSavedPaintingAsksFirstAndCancelKeepsIt()
 	{
 		PaintSunflower();
