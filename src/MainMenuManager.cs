@@ -1561,6 +1561,7 @@ public class MainMenuManager : MonoBehaviour
 
 
 
+        System.Array.Clear(arrowOverGameObjects, 0, arrowOverGameObjects.Length);
         PrepareGamecontrollerStuffForThisRebindControlsPlaque();
 
 
@@ -1675,8 +1676,9 @@ x => optionsMenu.transform.position = x, endPt, timeToSlideOn);
     {
         whatsOnScreen = MAINMENUONSCREEN.Options;
 
-        // The options layout is written back into the grid because rebind overwrote the shared
-        // cells.
+        // The grid is emptied and the options layout is written back, because rebind filled
+        // cells the options plaque does not use.
+        System.Array.Clear(arrowOverGameObjects, 0, arrowOverGameObjects.Length);
         PrepareGamecontrollerStuffForThisOptionsPlaque();
 
 

@@ -193,6 +193,23 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void TheControllerArrowStaysOnTheButtonsOfThePanelShown()
+	{
+		ToMainMenu();
+		ControllerMode();
+		ToOptions();
+		// The controls panel's cells under Controls are left behind when Back returns to the options.
+		Do("click OptionsMenu_Mobile/Button_Controls", "wait 0.5", "click Button_BackFromControls", "wait 0.5");
+		for (int i = 0; i < 8; i++) Do("key DownArrow", "wait 0.3");
+		Do("key Space", "wait 0.5");
+		Assert.Contains("Alt1Label_up: W", Shown());
+		// And the options' cell right of Move Right is left behind on the controls panel.
+		for (int i = 0; i < 7; i++) Do("key DownArrow", "wait 0.3");
+		Do("key RightArrow", "wait 0.3", "key RightArrow", "wait 0.3", "key Space", "wait 0.2");
+		Assert.Contains("(touch screen or esc to quit)", Shown());
+	}
+
+	[Fact]
 	public void CreditsRollOnTheChangePlayerScreenThenTheMainMenuFollows()
 	{
 		ToMainMenu();
