@@ -165,7 +165,7 @@ public class OptionsMenuScript : MonoBehaviour
 
 	public void DoThisStuffRightAfterOptionsMenuSlidesOn()
 	{
-		controlsLegendHolder.SetActive(false);
+		controlsLegendHolder.SetActive(ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.useGameController);
 	}
 
 	
