@@ -91,8 +91,6 @@ public class PauseMenuManager : MonoBehaviour
 
 	void OnDestroy()
 	{
-		// Awake's handler is still subscribed: a script disabled when the scene unloads gets no OnDisable.
-		ZalvozoDelegatesAndEvents.onGameControllerRepeatMoves -= MoveGameControllerArrow;
 		gridcelsManager = null;
 		tutorialManager = null;
 		gameplayManager = null;
@@ -127,6 +125,9 @@ public class PauseMenuManager : MonoBehaviour
 		if(theOnOrOff == true){
 			ZalvozoDelegatesAndEvents.onGameControllerRepeatMoves += MoveGameControllerArrow;	// arrow for menus
 			ZalvozoDelegatesAndEvents.onDeviceInputChange += DeviceInputChanged;	// called when using a device & controller, called to disable/enable hotspots, and pause menu gamecontroller arrow, etc
+		} else {
+			ZalvozoDelegatesAndEvents.onGameControllerRepeatMoves -= MoveGameControllerArrow;	// arrow for menus
+			ZalvozoDelegatesAndEvents.onDeviceInputChange -= DeviceInputChanged;
 		}
 
 
@@ -246,6 +247,7 @@ public class PauseMenuManager : MonoBehaviour
 		pauseMenuPlaque.gameObject.SetActive(false);	
 		restartMenuPlaque.gameObject.SetActive(false);
 		quitMenuPlaque.gameObject.SetActive(false);
+		optionsMenu.gameObject.SetActive(false);
 		screenDimmerSprite.gameObject.SetActive(false);
 
 		pauseButton.SetActive(true);

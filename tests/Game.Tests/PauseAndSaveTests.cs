@@ -74,6 +74,22 @@ public class PauseAndSaveTests : GameTest
 	}
 
 	[Fact]
+	public void TheControllerArrowStepsOncePerPushAndTheMenuButtonLeavesFromTheOptions()
+	{
+		PaintSunflower();
+		Do("click Button_Pause", "wait 1", "key DownArrow", "key RightArrow", "key Space", "wait 1");
+		Assert.Contains("OptionsMenu_Mobile: Options", Shown());
+		Do("attach Pad");
+		InControl.InputManager.ActiveDevice.MenuIsPressed = true;
+		Do("wait 1");
+		InControl.InputManager.ActiveDevice.MenuIsPressed = false;
+		Assert.DoesNotContain("OptionsMenu_Mobile", Shown());
+		// Left on the restart row moves no volume slider.
+		Do("click Button_Pause", "wait 1", "key DownArrow", "key LeftArrow", "wait 0.5");
+		Assert.Equal(1f, Object.FindObjectOfType<OptionsMenuScript>().musicSlider.Value);
+	}
+
+	[Fact]
 	public void RestartClearsTheSectionOrThePaintingAndItsUndoList()
 	{
 		BootPastLaunchOptions();
