@@ -77,6 +77,13 @@ public class RebindControlsScript : MonoBehaviour {
 		playerActionsZalvozo.ListenOptions.OnBindingFound += BindingFound;
 	}
 	
+	void OnEnable() {
+		if (playerActionsZalvozo != null) {
+			playerActionsZalvozo.ListenOptions.OnBindingFound -= BindingFound;
+			playerActionsZalvozo.ListenOptions.OnBindingFound += BindingFound;
+		}
+	}
+	
 	void OnDisable() {
 		if (playerActionsZalvozo != null) {
 			playerActionsZalvozo.ListenOptions.OnBindingFound -= BindingFound;
