@@ -63,6 +63,14 @@ public class ScrollCamera : MonoBehaviour
         maxScrollSpeed = 1400f;
     }
 
+    void OnEnable()
+    {
+        if (levelSelectManager == null)
+        {
+            levelSelectManager = GameObject.Find("LevelSelectManager").GetComponent<LevelSelectManager>();
+        }
+    }
+
     void OnDisable()
     {
         levelSelectManager = null;
