@@ -565,9 +565,10 @@ public class UpgradeSceneManager : MonoBehaviour
 
 		buttonBack.GetComponent<tk2dUIItem>().enabled = false;
 
-		// For "Gameplay_tk2d" nothing is loaded, but loadingNextScene and the disabled back button
-		// still take effect, so the back button stays inactive.
+		// Each known scene name loads that scene; loadingNextScene and the disabled back button
+		// stop further back presses while it loads.
 		if (ZalvozoSingleton_PersistBetweenScenes< GlobalStuffManager >.Inst.sceneToReturnToAfterUpgradeScene == "Gameplay_tk2d"){
+			Application.LoadLevel("Gameplay_tk2d");
 
 		} else if (ZalvozoSingleton_PersistBetweenScenes< GlobalStuffManager >.Inst.sceneToReturnToAfterUpgradeScene == "Halls_tk2d"){
 			Application.LoadLevel("Halls_tk2d");
