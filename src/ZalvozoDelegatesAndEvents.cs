@@ -133,8 +133,8 @@ public class ZalvozoDelegatesAndEvents : ZalvozoSingleton_PersistBetweenScenes<Z
         {
             stickIsPushed = true;
         }
-        // Equal axis magnitudes, as at exact rest, leave NONE. Only NONE resets the idle marker at
-        // the end.
+        // Equal axis magnitudes, as at exact rest, leave NONE. Only a released stick resets the idle
+        // marker at the end.
         GameplayCommonStuff.InputMoveDirections moveType = GameplayCommonStuff.InputMoveDirections.NONE;
         if (xAxisAbs > yAxisAbs)
         {
@@ -193,7 +193,7 @@ public class ZalvozoDelegatesAndEvents : ZalvozoSingleton_PersistBetweenScenes<Z
                 }
             }
         }
-        if (moveType == GameplayCommonStuff.InputMoveDirections.NONE)
+        if (!stickIsPushed)
         {
             inputAxisOn_startTime = 0f;
         }
