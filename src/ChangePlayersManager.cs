@@ -1044,7 +1044,7 @@ public class ChangePlayersManager : MonoBehaviour
 				{
 					curButtonNum_forGameControllerArrow_plaque -= 1;
 				}
-				curButtonNum_forGameControllerArrow_plaque = (int)Mathf.Clamp(curButtonNum_forGameControllerArrow_plaque, 0, 1);
+				curButtonNum_forGameControllerArrow_plaque = Mathf.Clamp(curButtonNum_forGameControllerArrow_plaque, 0, 1);
 				
 				PositionGameControllerArrowOverPlaqueDeleteButtons();
 			}
@@ -1061,7 +1061,7 @@ public class ChangePlayersManager : MonoBehaviour
                 {
                     curButtonNum_forGameControllerArrow_plaque -= 1;
                 }
-                curButtonNum_forGameControllerArrow_plaque = (int)Mathf.Clamp(curButtonNum_forGameControllerArrow_plaque, 0, 1);
+                curButtonNum_forGameControllerArrow_plaque = Mathf.Clamp(curButtonNum_forGameControllerArrow_plaque, 0, 1);
 
                 PositionGameControllerArrowOverCloudLoadPlaqueButtons();
             }
@@ -1078,7 +1078,7 @@ public class ChangePlayersManager : MonoBehaviour
 				{
 					curSlotNum_forGameControllerArrow += 1;
 				}
-				curSlotNum_forGameControllerArrow = (int)Mathf.Clamp(curSlotNum_forGameControllerArrow, 0, 6);
+				curSlotNum_forGameControllerArrow = Mathf.Clamp(curSlotNum_forGameControllerArrow, 0, 6);
 
 				PositionGameControllerArrowOverSlots();
 			}

@@ -317,8 +317,8 @@ public class EndOfLevelStuff : MonoBehaviour
 				anIndex2.x = colLoop3;
 				anIndex2.y = rowLoop3;
 				Vector2 pushDirVector = default(Vector2);
-				pushDirVector.x = (float)colLoop3 - centermostGridcel.x;
-				pushDirVector.y = (float)rowLoop3 - centermostGridcel.y;
+				pushDirVector.x = colLoop3 - centermostGridcel.x;
+				pushDirVector.y = rowLoop3 - centermostGridcel.y;
 				// The base delay is 0.25 s per cell of distance from the centre. For example, a
 				// cell at (0,0) in a 10x10 section is about 7.07 cells away, so 1.77 s, and the
 				// 16-band scale of 0.15 brings it to about 0.27 s.
@@ -452,8 +452,8 @@ public class EndOfLevelStuff : MonoBehaviour
 				// scale, plus 0.35 of its offset from the centre, so the grid bursts outward.
 				Vector2 randomUpwardsVect = new Vector2(Random.Range(-1f, 1f) * 0.3f, Random.Range(0f, 1f) * 1.3f + 0.8f);
 				Vector2 aPushDirVector = default(Vector2);
-				aPushDirVector.x = (float)colLoop2 - centermostGridcel.x;
-				aPushDirVector.y = (float)rowLoop3 - centermostGridcel.y;
+				aPushDirVector.x = colLoop2 - centermostGridcel.x;
+				aPushDirVector.y = rowLoop3 - centermostGridcel.y;
 				randomUpwardsVect.x *= 0.8f;
 				randomUpwardsVect.y *= 0.8f;
 				aPushDirVector.x *= 0.35f;
@@ -568,7 +568,7 @@ public class EndOfLevelStuff : MonoBehaviour
 		{
 			if (ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mysteryMasterpieceIsOn && ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mmForGloryIsOn)
 			{
-				if ((float)paintingManager.paintingBitmap.width >= (float)paintingManager.paintingBitmap.height)
+				if (paintingManager.paintingBitmap.width >= paintingManager.paintingBitmap.height)
 				{
 					scaleToUse *= 0.17f;
 				}
@@ -577,7 +577,7 @@ public class EndOfLevelStuff : MonoBehaviour
 					scaleToUse *= 0.16f;
 				}
 			}
-			else if ((float)paintingManager.paintingBitmap.width >= (float)paintingManager.paintingBitmap.height)
+			else if (paintingManager.paintingBitmap.width >= paintingManager.paintingBitmap.height)
 			{
 				scaleToUse *= 0.24f;
 			}
@@ -588,7 +588,7 @@ public class EndOfLevelStuff : MonoBehaviour
 		}
 		else if (ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mysteryMasterpieceIsOn && ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mmForGloryIsOn)
 		{
-			if ((float)paintingManager.paintingBitmap.width >= (float)paintingManager.paintingBitmap.height)
+			if (paintingManager.paintingBitmap.width >= paintingManager.paintingBitmap.height)
 			{
 				scaleToUse *= 0.22f;
 			}
@@ -597,7 +597,7 @@ public class EndOfLevelStuff : MonoBehaviour
 				scaleToUse *= 0.2f;
 			}
 		}
-		else if ((float)paintingManager.paintingBitmap.width >= (float)paintingManager.paintingBitmap.height)
+		else if (paintingManager.paintingBitmap.width >= paintingManager.paintingBitmap.height)
 		{
 			scaleToUse *= 0.35f;
 		}
@@ -802,7 +802,7 @@ public class EndOfLevelStuff : MonoBehaviour
 	{
 		bigSpotlight.SetActive(value: true);
 		bigSpotlight.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
-		float aspectRatio = (float)paintingManager.paintingBitmap.width / (float)paintingManager.paintingBitmap.height;
+		float aspectRatio = paintingManager.paintingBitmap.width / (float)paintingManager.paintingBitmap.height;
 		bigSpotlight.transform.position = new Vector3(paintingOnEasel.transform.position.x, paintingOnEasel.transform.position.y, 0.4f);
 		if (Screen.width > Screen.height)
 		{
@@ -1088,9 +1088,9 @@ public class EndOfLevelStuff : MonoBehaviour
 			.Play();
 		// Playing time as m:ss. Minutes are clamped to 99 and seconds to 60. For example, 754 s
 		// shows as "12:34".
-		int intPart = Mathf.FloorToInt((float)gameplayManager.playingTime / 60f);
+		int intPart = Mathf.FloorToInt(gameplayManager.playingTime / 60f);
 		intPart = Mathf.Clamp(intPart, 0, 99);
-		int floatPart = Mathf.FloorToInt((float)gameplayManager.playingTime - (float)(intPart * 60));
+		int floatPart = Mathf.FloorToInt(gameplayManager.playingTime - intPart * 60);
 		floatPart = Mathf.Clamp(floatPart, 0, 60);
 		string gameplayingTimeString = string.Format("{0:0}:{1:00}", intPart, floatPart);
 		intPart = Mathf.FloorToInt(gameplayManager.GetTimerStarAwardTime() / 60f);
@@ -1418,7 +1418,7 @@ public class EndOfLevelStuff : MonoBehaviour
 				}, new Vector3(aRibbon.transform.localPosition.x, aRibbon.transform.localPosition.y, aRibbon.transform.localPosition.z), 0.3f).SetEase(plaqueRibbonAniCurve);
 			}
 			Sequence theSeq = DOTween.Sequence();
-			theSeq.AppendInterval((float)i * 0.07f);
+			theSeq.AppendInterval(i * 0.07f);
 			float startInsertTime = theSeq.Duration();
 			theSeq.Append(scaleUpAni);
 			theSeq.Insert(startInsertTime, becomeVisibleColorAni);
@@ -1539,7 +1539,7 @@ public class EndOfLevelStuff : MonoBehaviour
 					aRibbon.transform.localScale = x;
 				}, new Vector3(xScaleToAniTo, xScaleToAniTo, xScaleToAniTo), 0.3f).SetEase(plaqueRibbonAniCurve);
 				Sequence ribbonSeq = DOTween.Sequence();
-				ribbonSeq.AppendInterval((float)i * offsetInTimeForFadeinGroup);
+				ribbonSeq.AppendInterval(i * offsetInTimeForFadeinGroup);
 				float startInsertTime = ribbonSeq.Duration();
 				ribbonSeq.Append(scaleUpAni3);
 				ribbonSeq.Insert(startInsertTime, becomeVisibleColorAni);
@@ -1549,7 +1549,7 @@ public class EndOfLevelStuff : MonoBehaviour
 				ribbonSeq.Insert(startInsertTime, scaleDownAni3);
 				ribbonSeq.Insert(startInsertTime, mPositionXTween2);
 				ribbonSeq.Play();
-				AddPulseForeverAniToRibbon(aRibbon, (float)i * offsetInTimeForFadeinGroup);
+				AddPulseForeverAniToRibbon(aRibbon, i * offsetInTimeForFadeinGroup);
 			}
 			else
 			{
@@ -1565,7 +1565,7 @@ public class EndOfLevelStuff : MonoBehaviour
 				{
 					tmpSprite.color = x;
 				}, new Color(0.25f, 0.25f, 0.25f, 1f), 0.65f).SetEase(Ease.OutQuad)
-					.SetDelay((float)i * offsetInTimeForFadeinGroup)
+					.SetDelay(i * offsetInTimeForFadeinGroup)
 					.Play();
 			}
 			aGiantTextLabel.SetActive(value: true);
@@ -1625,7 +1625,7 @@ public class EndOfLevelStuff : MonoBehaviour
 			if (wasWon)
 			{
 				Sequence theSeq = DOTween.Sequence();
-				theSeq.AppendInterval((float)i * offsetInTimeForFadeinGroup);
+				theSeq.AppendInterval(i * offsetInTimeForFadeinGroup);
 				float startInsertTime = theSeq.Duration();
 				theSeq.Append(parentUpScaleTween);
 				theSeq.Insert(startInsertTime, setVisibleAni);
@@ -1648,7 +1648,7 @@ public class EndOfLevelStuff : MonoBehaviour
 			// A lost award hides the big title and shows only its stats.
 			aGiantTextLabel.SetActive(value: false);
 			Sequence theSeq2 = DOTween.Sequence();
-			theSeq2.AppendInterval((float)i * offsetInTimeForFadeinGroup);
+			theSeq2.AppendInterval(i * offsetInTimeForFadeinGroup);
 			float startInsertTime2 = theSeq2.Duration();
 			theSeq2.Insert(startInsertTime2, setStatsVisibleAni);
 			theSeq2.Insert(startInsertTime2, setStatsVisibleAni2);

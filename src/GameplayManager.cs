@@ -187,12 +187,12 @@ public class GameplayManager : MonoBehaviour
         }
 
 
-        tk2dUIManager mgr = (tk2dUIManager)GameObject.Find("tk2dUIManager").GetComponent<tk2dUIManager>();
+        tk2dUIManager mgr = GameObject.Find("tk2dUIManager").GetComponent<tk2dUIManager>();
         mgr.UseMultiTouch = true;
 
-        anchorUITk2dCameraUpperRight = (GameObject)uiTk2dCamera.transform.Find("Anchor (UpperRight)").gameObject;
+        anchorUITk2dCameraUpperRight = uiTk2dCamera.transform.Find("Anchor (UpperRight)").gameObject;
 
-        mainTk2dCamera = (tk2dCamera)mainCamera.GetComponent<tk2dCamera>();
+        mainTk2dCamera = mainCamera.GetComponent<tk2dCamera>();
 
         easelStartingScale = easel.transform.localScale;
         paintbrushButtonStartingScale = paintbrushButtonSprite.scale;
@@ -203,7 +203,7 @@ public class GameplayManager : MonoBehaviour
         dimensionsLabelStartingScale = dimensionsLabel.transform.localScale;
 
 
-        OptionsMenuScript optionsMenuStuff = (OptionsMenuScript)GameObject.Find("OptionsMenuScriptHolder").GetComponent<OptionsMenuScript>();
+        OptionsMenuScript optionsMenuStuff = GameObject.Find("OptionsMenuScriptHolder").GetComponent<OptionsMenuScript>();
         optionsMenuStuff.SetMenuStuffForRowColHighlight();
 
 
@@ -826,7 +826,7 @@ public class GameplayManager : MonoBehaviour
         // for gridcels and stuff sitting to the left.  Since the layout for the gridcels is the same
         // on PC and mobile, this layout calculation isn't needed, but its here just in case
         // scale up easel and stuff when using PC, making things slightly bigger since there's more screen real estate                        
-        float easelScale = (float)everythingRect.height / 598.1f;
+        float easelScale = everythingRect.height / 598.1f;
         easelScale = Mathf.Clamp(easelScale, 0.5f, 1f);
 
         float scaleOverallBy = 1f;
@@ -1080,7 +1080,7 @@ public class GameplayManager : MonoBehaviour
         // 10.24, doesn't seem like these are needed now that there's a separate camera & viewport rect
         // for gridcels and stuff sitting to the left.  Since the layout for the gridcels is the same
         // on PC and mobile, this layout calculation isn't needed, but its here just in case
-        float easelScale = (float)everythingRect.height / 598.1f;
+        float easelScale = everythingRect.height / 598.1f;
         easelScale = Mathf.Clamp(easelScale, 0.5f, 1f);
 
 
@@ -1515,7 +1515,7 @@ public class GameplayManager : MonoBehaviour
                 Vector3 tempVec31 = uiTk2dCamera.camera.WorldToViewportPoint(paintbrushButtonSprite.renderer.bounds.min);
                 float leftMost_of_paintbrushButton = mainCamera.ViewportToWorldPoint(tempVec31).x;
 
-                tk2dSprite tempSprite = (tk2dSprite)pauseMenuButton.transform.Find("ButtonGraphic").GetComponent<tk2dSprite>();
+                tk2dSprite tempSprite = pauseMenuButton.transform.Find("ButtonGraphic").GetComponent<tk2dSprite>();
                 Vector3 tempVec32 = uiTk2dCamera.camera.WorldToViewportPoint(tempSprite.renderer.bounds.max);
                 float rightMost_of_pauseButton = mainCamera.ViewportToWorldPoint(tempVec32).x;
 
@@ -2705,9 +2705,9 @@ public class GameplayManager : MonoBehaviour
         }
 
 
-        data.playingTime = (float)playingTime;
-        data.numTimesAnXIsPlaced = (int)numTimesAnXIsPlaced;
-        data.wastedPaint = (int)wastedPaint;
+        data.playingTime = playingTime;
+        data.numTimesAnXIsPlaced = numTimesAnXIsPlaced;
+        data.wastedPaint = wastedPaint;
 
 
         data.mysteryMasterpieceIsOn = ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mysteryMasterpieceIsOn;
@@ -2771,15 +2771,15 @@ public class GameplayManager : MonoBehaviour
         ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.currentRoomDirName = data.room;
         ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.curPaintingFilename = data.paintingFilename;
         ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.curPaintingTitle = data.paintingTitle;
-        playingTime = (float)data.playingTime;
-        numTimesAnXIsPlaced = (int)data.numTimesAnXIsPlaced;
-        wastedPaint = (int)data.wastedPaint;
-        ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mysteryMasterpieceIsOn = (bool)data.mysteryMasterpieceIsOn;
-        ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mmForGloryIsOn = (bool)data.mmForGloryIsOn;
+        playingTime = data.playingTime;
+        numTimesAnXIsPlaced = data.numTimesAnXIsPlaced;
+        wastedPaint = data.wastedPaint;
+        ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mysteryMasterpieceIsOn = data.mysteryMasterpieceIsOn;
+        ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mmForGloryIsOn = data.mmForGloryIsOn;
         if (ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.mmForGloryIsOn) liftedFinger = true;
-        ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.difficultyLevel = (GameplayCommonStuff.DifficultyLevels)data.difficultyLevel;
-        paintingManager.currentSection.x = (int)data.currentSectionX;
-        paintingManager.currentSection.y = (int)data.currentSectionY;
+        ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.difficultyLevel = data.difficultyLevel;
+        paintingManager.currentSection.x = data.currentSectionX;
+        paintingManager.currentSection.y = data.currentSectionY;
 
 
         if (loadOnlyFirstStuff) { return; }

@@ -115,7 +115,7 @@ public class GridcelsManager : MonoBehaviour
 		marksArray = new int[paintingManager.paintingBitmap.width, paintingManager.paintingBitmap.height];
 		// This clone exists only to measure a gridcel's world size and is then deactivated. The
 		// real grid is built just below.
-		GridcelScript clonedGridceTk2dObj = (GridcelScript)Instantiate(gridcelPrefab);
+		GridcelScript clonedGridceTk2dObj = Instantiate(gridcelPrefab);
 		clonedGridceTk2dObj.name = "lameass gridcel";
 		gridcelSizeWorldUnits = clonedGridceTk2dObj.renderer.bounds.size.x;
 		// The spacing is fixed at 1 world unit. Divider placement, the hit box and the corner math
@@ -142,12 +142,12 @@ public class GridcelsManager : MonoBehaviour
 			.SetAutoKill(false).Play();
 		// The top-left gridcel is column 0 of the highest row, because rows grow upward in world
 		// space. Half a gridcel is added outward so the corner is the outer edge, not the centre.
-		upperLeftMostCornerOfGridcels = GetGridcel(new Vector2((float)0, (float)(paintingManager.sectionSizeHeight-1))).transform.position;
+		upperLeftMostCornerOfGridcels = GetGridcel(new Vector2(0, paintingManager.sectionSizeHeight - 1)).transform.position;
 		upperLeftMostCornerOfGridcels = new Vector3(upperLeftMostCornerOfGridcels.x - (gridcelSizeWorldUnits * 0.5f), 
 		                                            upperLeftMostCornerOfGridcels.y + (gridcelSizeWorldUnits * 0.5f), 
 		                                            upperLeftMostCornerOfGridcels.z);
 		// The bottom-right gridcel is the last column of row 0, pushed half a gridcel outward.
-		lowerRightMostCornerOfGridcels = GetGridcel(new Vector2((float)(paintingManager.sectionSizeWidth-1), (float)0)).transform.position;
+		lowerRightMostCornerOfGridcels = GetGridcel(new Vector2(paintingManager.sectionSizeWidth - 1, 0)).transform.position;
 		lowerRightMostCornerOfGridcels = new Vector3(lowerRightMostCornerOfGridcels.x + (gridcelSizeWorldUnits * 0.5f), 
 		                                             lowerRightMostCornerOfGridcels.y - (gridcelSizeWorldUnits * 0.5f), 
 		                                             lowerRightMostCornerOfGridcels.z);
@@ -402,7 +402,7 @@ public class GridcelsManager : MonoBehaviour
 			// samples fall at 0, 0.25, 0.5, 0.75 and 1 of the way along, which is every 10 units.
 			for(int i=0; i <= maxDistCeil; i++)
 			{
-				float normDist = (float)i / (float)maxDistCeil;
+				float normDist = i / (float)maxDistCeil;
 				normDist = Mathf.Clamp(normDist, 0f, 1f);
 				Vector2 ptToCheckAlongLine = MiscUtils.GetPointAlongALine2D(ptToUseAsCurrent.x, ptToUseAsCurrent.y, 
 				                                                     prevFrameGridcelMouseOver.x, prevFrameGridcelMouseOver.y, 
@@ -1017,7 +1017,7 @@ public class GridcelsManager : MonoBehaviour
 				GridcelScript clonedGridceTk2dObj;
 				if(createTheGridcels)
 				{
-					clonedGridceTk2dObj = (GridcelScript)Instantiate(gridcelPrefab);
+					clonedGridceTk2dObj = Instantiate(gridcelPrefab);
 					gridcelsArray[x,y] = clonedGridceTk2dObj;
 					Transform clonedTrans = clonedGridceTk2dObj.transform;
 					clonedTrans.position = GetWorldCoordinates_OfThisGridcelIndex(x, y);
@@ -1027,7 +1027,7 @@ public class GridcelsManager : MonoBehaviour
 				{
 					clonedGridceTk2dObj = gridcelsArray[x,y];
 				}
-				Vector2 index_curSection = new Vector2((float)x,(float)y);
+				Vector2 index_curSection = new Vector2(x, y);
 				Vector2 index_allSections = new Vector2(startingIndex.x + x,
 				                                        startingIndex.y + y);
 				GameplayCommonStuff.GridcelStates theState = GetGridcelState_AllSections(new Vector2(index_allSections.x, index_allSections.y));
@@ -1047,7 +1047,7 @@ public class GridcelsManager : MonoBehaviour
 		{
 			for(int y = 0; y < paintingManager.sectionSizeHeight; y++)
 			{
-				GridcelScript clonedGridceTk2dObj = GetGridcel(new Vector2((float)x,(float)y));
+				GridcelScript clonedGridceTk2dObj = GetGridcel(new Vector2(x, y));
 				clonedGridceTk2dObj.transform.localScale = new Vector3(theNewScale, theNewScale, theNewScale);
 			}
 		}
@@ -1110,7 +1110,7 @@ public class GridcelsManager : MonoBehaviour
 		// of a 15 x 10 section starts at (30, 10).
 		int startingIndexX = 0 + (int)(paintingManager.currentSection.x * paintingManager.sectionSizeWidth);
 		int startingIndexY = 0 + (int)(paintingManager.currentSection.y * paintingManager.sectionSizeHeight);
-		return new Vector2((float)startingIndexX, (float)startingIndexY);
+		return new Vector2(startingIndexX, startingIndexY);
 	}
 	
 	
@@ -1170,8 +1170,8 @@ public class GridcelsManager : MonoBehaviour
 	
 	public Vector2 ClampGridcelIndexToSectionBounds(Vector2 theGridcelIndex)
 	{
-		theGridcelIndex.x = Mathf.Clamp(theGridcelIndex.x, 0f, (float)(paintingManager.sectionSizeWidth-1));
-		theGridcelIndex.y = Mathf.Clamp(theGridcelIndex.y, 0f, (float)(paintingManager.sectionSizeHeight-1));
+		theGridcelIndex.x = Mathf.Clamp(theGridcelIndex.x, 0f, paintingManager.sectionSizeWidth - 1);
+		theGridcelIndex.y = Mathf.Clamp(theGridcelIndex.y, 0f, paintingManager.sectionSizeHeight - 1);
 		return theGridcelIndex;
 	}
 	
@@ -1345,7 +1345,7 @@ public class GridcelsManager : MonoBehaviour
 		{
 			for(int y = 0; y < paintingManager.sectionSizeHeight; y++)
 			{
-				Vector2 index_curSection = new Vector2((float)x,(float)y);
+				Vector2 index_curSection = new Vector2(x, y);
 				Vector2 index_allSections = new Vector2(startingIndex.x + index_curSection.x,
 				                                        startingIndex.y + index_curSection.y);
 				SetMarkInMarksArray(index_allSections, 0);
@@ -1362,7 +1362,7 @@ public class GridcelsManager : MonoBehaviour
 		{
 			for(int y = 0; y < paintingManager.sectionSizeHeight; y++)
 			{
-				Vector2 index_curSection = new Vector2((float)x,(float)y);
+				Vector2 index_curSection = new Vector2(x, y);
 				Vector2 index_allSections = new Vector2(startingIndex.x + index_curSection.x,
 				                                        startingIndex.y + index_curSection.y);
 				MakeGridcelShowItsMark(index_curSection, index_allSections);
@@ -1388,7 +1388,7 @@ public class GridcelsManager : MonoBehaviour
 	public Rect GetRectEncompassingAllGridcels()
 	{
 		Vector2 ptFirstGridcel = (Vector2)GetGridcel(new Vector2(0f,0f)).transform.position;
-		Vector2 ptLastGridcel = (Vector2)GetGridcel(new Vector2((float)(paintingManager.sectionSizeWidth-1), (float)(paintingManager.sectionSizeHeight-1))).transform.position;
+		Vector2 ptLastGridcel = (Vector2)GetGridcel(new Vector2(paintingManager.sectionSizeWidth - 1, paintingManager.sectionSizeHeight - 1)).transform.position;
 		Bounds gridcelBounds = GetGridcel(new Vector2(0f,0f)).renderer.bounds;
 		// The rectangle runs from the first gridcel's centre minus half a gridcel to the last
 		// gridcel's centre plus half.
@@ -1462,7 +1462,7 @@ public class GridcelsManager : MonoBehaviour
 		{
 			for(int y = startingIndexToUseY; y < endingIndexY; y++)
 			{
-				Vector2 index_curSection = new Vector2((float)x,(float)y);
+				Vector2 index_curSection = new Vector2(x, y);
 				// The loop already runs over whole-picture indices, so no section offset is added.
 				Vector2 index_allSections = new Vector2(index_curSection.x,
 				                                        index_curSection.y);
@@ -1477,7 +1477,7 @@ public class GridcelsManager : MonoBehaviour
 		{
 			for(int y = 0; y < paintingManager.sectionSizeHeight; y++)
 			{
-				Vector2 index_curSection = new Vector2((float)x,(float)y);
+				Vector2 index_curSection = new Vector2(x, y);
 				SetGridcelStateAndImage_CurrentSection(index_curSection, GameplayCommonStuff.GridcelStates.GRIDCELSTATE_EMPTY);
 			}
 		}
@@ -1491,7 +1491,7 @@ public class GridcelsManager : MonoBehaviour
 		{
 			for(int y = 0; y < paintingManager.paintingBitmap.height; y++)
 			{
-				Vector2 index = new Vector2((float)x,(float)y);
+				Vector2 index = new Vector2(x, y);
 				Color colorAtCurIndex = paintingManager.paintingBitmap.GetPixel(x, y);
 				// Any non-white bitmap pixel counts as a cell to fill.
 				if(colorAtCurIndex != Color.white)
@@ -1515,7 +1515,7 @@ public class GridcelsManager : MonoBehaviour
 		{
 			for(int y = 0; y < paintingManager.sectionSizeHeight; y++)
 			{
-				Vector2 index_curSection = new Vector2((float)x,(float)y);
+				Vector2 index_curSection = new Vector2(x, y);
 				Vector2 index_allSections = new Vector2(startingIndex.x + index_curSection.x,
 				                                        startingIndex.y + index_curSection.y);
 				Color colorAtCurIndex = paintingManager.paintingBitmap.GetPixel((int)index_allSections.x, (int)index_allSections.y);
@@ -1600,7 +1600,7 @@ public class GridcelsManager : MonoBehaviour
 		{
 			for(int y = 0; y < paintingManager.sectionSizeHeight; y++)
 			{
-				Vector2 index = new Vector2((float)x,(float)y);
+				Vector2 index = new Vector2(x, y);
 				GridcelScript curGridceltk2d = GetGridcel(index);
 				curGridceltk2d.ChangeTextures(biggerGapsNum);
 			}
@@ -1662,7 +1662,7 @@ public class GridcelsManager : MonoBehaviour
 		}
 		for(int i = 1; i <= numColDivs; i++)
 		{
-			GameObject divObj = (GameObject)Instantiate(dividerPrefab);
+			GameObject divObj = Instantiate(dividerPrefab);
 			divObj.transform.parent = dividersHolder.transform;
 			divObj.name = "colDivider";
 			tk2dSprite divObjTk2d = divObj.GetComponent(typeof(tk2dSprite)) as tk2dSprite;
@@ -1709,7 +1709,7 @@ public class GridcelsManager : MonoBehaviour
 		}
 		for(int i = 1; i <= numColDivs; i++)
 		{
-			GameObject divObj = (GameObject)Instantiate(dividerPrefab);
+			GameObject divObj = Instantiate(dividerPrefab);
 			divObj.transform.parent = dividersHolder.transform;
 			divObj.name = "rowDivider";
 			tk2dSprite tk2dSpriteDiv = divObj.GetComponent(typeof(tk2dSprite)) as tk2dSprite;

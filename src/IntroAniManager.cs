@@ -129,10 +129,10 @@ public class IntroAniManager : MonoBehaviour {
 			gameplayManager.vg_button_down_sprite.color = new Color (1, 1, 1, 0);
 			gameplayManager.vg_button_paint_sprite.color = new Color (1, 1, 1, 0);
 			gameplayManager.vg_button_x_sprite.color = new Color (1, 1, 1, 0);
-			((GameObject)gameplayManager.vg_button_left_sprite.transform.Find("Sprite").gameObject).SetActive(false);
-			((GameObject)gameplayManager.vg_button_right_sprite.transform.Find("Sprite").gameObject).SetActive(false);
-			((GameObject)gameplayManager.vg_button_up_sprite.transform.Find("Sprite").gameObject).SetActive(false);
-			((GameObject)gameplayManager.vg_button_down_sprite.transform.Find("Sprite").gameObject).SetActive(false);
+			gameplayManager.vg_button_left_sprite.transform.Find("Sprite").gameObject.SetActive(false);
+			gameplayManager.vg_button_right_sprite.transform.Find("Sprite").gameObject.SetActive(false);
+			gameplayManager.vg_button_up_sprite.transform.Find("Sprite").gameObject.SetActive(false);
+			gameplayManager.vg_button_down_sprite.transform.Find("Sprite").gameObject.SetActive(false);
 		}
 
 		if(gameplayManager.isMobile) {
@@ -140,7 +140,7 @@ public class IntroAniManager : MonoBehaviour {
 			// EASY, and the player has already read the pinch plaque. If zooming is off or the
 			// difficulty is EASY, the tip is hidden. Otherwise its current state is left as it is.
 			if( ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.IsZoomingConsideredOn() &&
-			   (int)ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.difficultyLevel != (int)GameplayCommonStuff.DifficultyLevels.EASY) {
+			   ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.difficultyLevel != GameplayCommonStuff.DifficultyLevels.EASY) {
 				// if they have already seen the pinch to zoom let them know how to clear it... cuz they might not remember
 				if(ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.playerStatsData.playerHasReadMobilePinchZoomMessagePlaque) {
 					mobileZoomPaintingTipLabel1.gameObject.SetActive(true);
@@ -394,13 +394,13 @@ public class IntroAniManager : MonoBehaviour {
 				if(ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.useVirtualGamepad) {
 					// These arrow child sprites were deactivated in StartIntroAni. They come back
 					// only once the button phase begins.
-					GameObject vg_arrowLeftSprite_go = (GameObject)gameplayManager.vg_button_left_sprite.transform.Find("Sprite").gameObject;
+					GameObject vg_arrowLeftSprite_go = gameplayManager.vg_button_left_sprite.transform.Find("Sprite").gameObject;
 					if(vg_arrowLeftSprite_go.activeSelf == false) vg_arrowLeftSprite_go.SetActive(true);
-					GameObject vg_arrowRightSprite_go = (GameObject)gameplayManager.vg_button_right_sprite.transform.Find("Sprite").gameObject;
+					GameObject vg_arrowRightSprite_go = gameplayManager.vg_button_right_sprite.transform.Find("Sprite").gameObject;
 					if(vg_arrowRightSprite_go.activeSelf == false) vg_arrowRightSprite_go.SetActive(true);
-					GameObject vg_arrowUpSprite_go = (GameObject)gameplayManager.vg_button_up_sprite.transform.Find("Sprite").gameObject;
+					GameObject vg_arrowUpSprite_go = gameplayManager.vg_button_up_sprite.transform.Find("Sprite").gameObject;
 					if(vg_arrowUpSprite_go.activeSelf == false) vg_arrowUpSprite_go.SetActive(true);
-					GameObject vg_arrowDownSprite_go = (GameObject)gameplayManager.vg_button_down_sprite.transform.Find("Sprite").gameObject;
+					GameObject vg_arrowDownSprite_go = gameplayManager.vg_button_down_sprite.transform.Find("Sprite").gameObject;
 					if(vg_arrowDownSprite_go.activeSelf == false) vg_arrowDownSprite_go.SetActive(true);
 				}
 				// activate buttons when big enough

@@ -953,7 +953,7 @@ public class LevelSelectManager : MonoBehaviour {
          pixelsPerUnits = 4f;
       }
       
-      PictureframeClass clonedPictureframe = Instantiate(pictureframePrefab) as PictureframeClass;
+      PictureframeClass clonedPictureframe = Instantiate(pictureframePrefab);
       clonedPictureframe.transform.parent = pictureframes.transform;
       
       GameObject holderOfStuffToScale = clonedPictureframe.transform.FindChild("HolderOfStuffToScale").gameObject;
@@ -973,11 +973,11 @@ public class LevelSelectManager : MonoBehaviour {
       paintingTexture.filterMode = FilterMode.Point;
       paintingTexture.wrapMode = TextureWrapMode.Clamp;
       paintingTexture.Apply();
-      paintingSpriteRenderer.sprite = Sprite.Create(paintingTexture, new Rect(0f, 0f, (float)paintingTexture.width, (float)paintingTexture.height), new Vector2(0.5f, 0.5f), pixelsPerUnits);
+      paintingSpriteRenderer.sprite = Sprite.Create(paintingTexture, new Rect(0f, 0f, paintingTexture.width, paintingTexture.height), new Vector2(0.5f, 0.5f), pixelsPerUnits);
       // The white box uses the painting's pixel rect, so the white texture must be at least as
       // large as every painting. The resource name points to a 40x40 texture, and a bigger
       // painting would give Sprite.Create a rect outside the texture.
-      whiteBorderSpriteRenderer.sprite = Sprite.Create(whiteBox_unantialiased_texture, new Rect(0f, 0f, (float)paintingTexture.width, (float)paintingTexture.height), new Vector2(0.5f, 0.5f), pixelsPerUnits);
+      whiteBorderSpriteRenderer.sprite = Sprite.Create(whiteBox_unantialiased_texture, new Rect(0f, 0f, paintingTexture.width, paintingTexture.height), new Vector2(0.5f, 0.5f), pixelsPerUnits);
 
 	  
       // A false result means there is no beaten record for this painting yet. The painting sprite
@@ -1235,7 +1235,7 @@ public class LevelSelectManager : MonoBehaviour {
          bigSpotlight.transform.position = new Vector3(currentlyChosenPictureframe.transform.position.x, yVal, bigSpotlight.transform.position.z);
          bigSpotlight.color = new Color(1f, 1f, 1f, 0f);
          
-         float aspectRatio = (float)currentlyChosenPictureframe.bitmapSizeX / (float)currentlyChosenPictureframe.bitmapSizeY;
+         float aspectRatio = currentlyChosenPictureframe.bitmapSizeX / (float)currentlyChosenPictureframe.bitmapSizeY;
          // The spotlight only widens, up to 11%, for landscape paintings. Portrait paintings clamp
          // to 1 and keep its scale.
          aspectRatio = Mathf.Clamp(aspectRatio, 1f, 1.11f);

@@ -1847,8 +1847,8 @@ x => optionsMenu.transform.position = x, endPt, timeToSlideOn);
             }
 
             // The index is kept inside the grid built in Awake: x in 0..3 and y in 0..11.
-            arrowIndex.x = Mathf.Clamp(arrowIndex.x, 0f, (float)(numButtonsInXMax - 1));
-            arrowIndex.y = Mathf.Clamp(arrowIndex.y, 0f, (float)(numButtonsInYMax - 1));
+            arrowIndex.x = Mathf.Clamp(arrowIndex.x, 0f, numButtonsInXMax - 1);
+            arrowIndex.y = Mathf.Clamp(arrowIndex.y, 0f, numButtonsInYMax - 1);
 
 
 
@@ -1941,8 +1941,8 @@ x => optionsMenu.transform.position = x, endPt, timeToSlideOn);
                 }
             }
 
-            arrowIndex.x = Mathf.Clamp(arrowIndex.x, 0f, (float)(numButtonsInXMax - 1));
-            arrowIndex.y = Mathf.Clamp(arrowIndex.y, 0f, (float)(numButtonsInYMax - 1));
+            arrowIndex.x = Mathf.Clamp(arrowIndex.x, 0f, numButtonsInXMax - 1);
+            arrowIndex.y = Mathf.Clamp(arrowIndex.y, 0f, numButtonsInYMax - 1);
 
 
             if (arrowOverGameObjects[(int)arrowIndex.x, (int)arrowIndex.y] != null)
@@ -2226,7 +2226,7 @@ x => optionsMenu.transform.position = x, endPt, timeToSlideOn);
                 BoxCollider[] boxColliderList = buttonArrowIsCurrentyOverInOptionsMenu.GetComponentsInChildren<BoxCollider>();
                 for (int i = 0; i < boxColliderList.Length; i++)
                 {
-                    BoxCollider b = (BoxCollider)boxColliderList[i];
+                    BoxCollider b = boxColliderList[i];
                     if (!b.enabled)
                     {
                         allOK = false;

@@ -804,7 +804,7 @@ public class MultisectionChooseSection : MonoBehaviour {
 		dividerColThickness = 0.0f;
 		for (int ii=0; ii<numSectionsWidth; ii++) {
 			GameObject dividerGameObj;
-			dividerGameObj = (GameObject) Instantiate(gridcelsManager.dividerPrefab);
+			dividerGameObj = Instantiate(gridcelsManager.dividerPrefab);
 			
 			tk2dSprite dividerGameObj_tk2dSprite = dividerGameObj.GetComponent<tk2dSprite>();
 			
@@ -847,7 +847,7 @@ public class MultisectionChooseSection : MonoBehaviour {
 			if (ii==0 || ii==numSectionsHeight-1) {
 				
 				GameObject dividerGameObj;
-				dividerGameObj = (GameObject) Instantiate(gridcelsManager.dividerPrefab);
+				dividerGameObj = Instantiate(gridcelsManager.dividerPrefab);
 				
 				tk2dSprite dividerGameObj_tk2dSprite = dividerGameObj.GetComponent<tk2dSprite>();
 				
@@ -880,7 +880,7 @@ public class MultisectionChooseSection : MonoBehaviour {
 				
 				for (int xi=0; xi<paintingManager.numSectionsWidth; xi++) {
 					GameObject dividerGameObj;
-					dividerGameObj = (GameObject) Instantiate(gridcelsManager.dividerPrefab);
+					dividerGameObj = Instantiate(gridcelsManager.dividerPrefab);
 					
 					tk2dSprite dividerGameObj_tk2dSprite = dividerGameObj.GetComponent<tk2dSprite>();
 					
@@ -916,7 +916,7 @@ public class MultisectionChooseSection : MonoBehaviour {
 			Vector2 aSectionPos = numbercluesManager.completedSections[ii];
 			
 			GameObject aCheckmark;
-			aCheckmark = (GameObject) Instantiate(checkmarkPrefab);
+			aCheckmark = Instantiate(checkmarkPrefab);
 			
 			aCheckmark.transform.parent = holderForMSCDividersAndCheckmarks.transform;
 			

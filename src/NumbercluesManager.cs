@@ -450,7 +450,7 @@ public class NumbercluesManager : MonoBehaviour
             prefab = numberclueBackRowPrefab;
 
         
-        GameObject _obj = (GameObject)Instantiate(prefab.gameObject);
+        GameObject _obj = Instantiate(prefab.gameObject);
         tk2dSprite numberclueBack = _obj.GetComponent<tk2dSprite>();
         
         if(colOrRow == 'c')
@@ -489,7 +489,7 @@ public class NumbercluesManager : MonoBehaviour
         else
             prefab = numberclueRowPrefab;
         
-        GameObject _obj = (GameObject)Instantiate(prefab.gameObject);
+        GameObject _obj = Instantiate(prefab.gameObject);
         tk2dTextMesh newNumberclue = _obj.GetComponent<tk2dTextMesh>();
         newNumberclue.text = numberClueValue.ToString();
         // maxChars is matched to the text so the mesh allocates space for every digit. Otherwise

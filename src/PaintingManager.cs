@@ -103,8 +103,8 @@ public class PaintingManager : MonoBehaviour
 		paintingOnEaselTexture.Apply();
 
 		// Stretch (in the x-direction) and reposition the poeCanvasGObj
-		float texRatioXY = (float)paintingBitmap.width / (float)paintingBitmap.height;
-		float texRatioYX = (float)paintingBitmap.height / (float)paintingBitmap.width;
+		float texRatioXY = paintingBitmap.width / (float)paintingBitmap.height;
+		float texRatioYX = paintingBitmap.height / (float)paintingBitmap.width;
 		// The two ratios are reciprocals, so this is true exactly when width >= height, i.e.
 		// square or landscape.
 		if(texRatioXY >= texRatioYX)// if  >  then it's a horizontal rectangle, if  <  it's a vertical rectangle, if  =  it's a square
@@ -281,8 +281,8 @@ public class PaintingManager : MonoBehaviour
 	{
 		// Fraction across the whole bitmap; e.g. x 5 of width 20 gives 0.25 of the inside canvas
 		// width.
-		float legendaxPanelSectionHorizontalSizeExcludingPadding = ((float)theIndex.x / (float)paintingBitmap.width);
-		float legendaxPanelSectionVerticalSizeExcludingPadding = ((float)theIndex.y / (float)paintingBitmap.height);
+		float legendaxPanelSectionHorizontalSizeExcludingPadding = (theIndex.x / paintingBitmap.width);
+		float legendaxPanelSectionVerticalSizeExcludingPadding = (theIndex.y / paintingBitmap.height);
 		
 		// Bottom-left of the inside canvas, pulled 0.5 toward the camera so effects placed here
 		// draw in front of it.
@@ -331,8 +331,8 @@ public class PaintingManager : MonoBehaviour
 		
 		// Indicator scale is the section's share of the picture; e.g. section 10 of width 40 gives
 		// a quarter of its scale.
-		float texRatioXY = (float)((float)sectionSizeWidth / (float)paintingBitmap.width);
-		float texRatioYX = (float)((float)sectionSizeHeight / (float)paintingBitmap.height);
+		float texRatioXY = sectionSizeWidth / (float)paintingBitmap.width;
+		float texRatioYX = sectionSizeHeight / (float)paintingBitmap.height;
 		currentSectionIndicator.transform.localScale = new Vector3( currentSectionIndicator.transform.localScale.x * texRatioXY, currentSectionIndicator.transform.localScale.y * texRatioYX, currentSectionIndicator.transform.localScale.z);
 		
 	}// END: SetupCurrentSectionIndicator()

@@ -1154,7 +1154,7 @@ public class PauseMenuManager : MonoBehaviour
 				BoxCollider[] theBC = theButtonOrToggleGameObj.GetComponentsInChildren<BoxCollider>();	
 				for(int i=0; i < theBC.Length; i++)
 				{
-					BoxCollider theCollider = (BoxCollider)theBC[i];
+					BoxCollider theCollider = theBC[i];
 					if(theCollider.enabled == false){
 						fireThisButtonClickedCallback = false;
 					}

@@ -95,49 +95,49 @@ public class RebindControlsScript : MonoBehaviour {
 	/// </summary>
 	// This runs before the rebindControlsMenu SlideMenusOn because otherwise the rebindControlsMenu can be null.
 	public void DoThisStuffJustBeforeRebindControlsMenuSlidesOn(){
-		button_resetToDefaults = (GameObject) rebindControlsMenu.transform.Find("Button_Defaults").gameObject;
+		button_resetToDefaults = rebindControlsMenu.transform.Find("Button_Defaults").gameObject;
 		
-		button_toggleMarks = (GameObject) rebindControlsMenu.transform.Find("MarkupModeStuff/Button_ChangeAlt1").gameObject;
-		labelAboveToggleMarks = (GameObject) rebindControlsMenu.transform.Find("MarkupModeStuff/Alt1ButtonOrKeyLabel").gameObject;
+		button_toggleMarks = rebindControlsMenu.transform.Find("MarkupModeStuff/Button_ChangeAlt1").gameObject;
+		labelAboveToggleMarks = rebindControlsMenu.transform.Find("MarkupModeStuff/Alt1ButtonOrKeyLabel").gameObject;
 		
-		button_togglePaintOrX = (GameObject) rebindControlsMenu.transform.Find("TogglePaintXStuff/Button_ChangeAlt1").gameObject;
-		labelAboveTogglePaintOrX = (GameObject) rebindControlsMenu.transform.Find("TogglePaintXStuff/Alt1ButtonOrKeyLabel").gameObject;
+		button_togglePaintOrX = rebindControlsMenu.transform.Find("TogglePaintXStuff/Button_ChangeAlt1").gameObject;
+		labelAboveTogglePaintOrX = rebindControlsMenu.transform.Find("TogglePaintXStuff/Alt1ButtonOrKeyLabel").gameObject;
 		
-		button_changeSection1 = (GameObject) rebindControlsMenu.transform.Find("ChangeSectionStuff/Button_ChangeAlt1").gameObject;
-		labelAboveChangeSection1 = (GameObject) rebindControlsMenu.transform.Find("ChangeSectionStuff/Alt1ButtonOrKeyLabel").gameObject;
-		button_changeSection2 = (GameObject) rebindControlsMenu.transform.Find("ChangeSectionStuff/Button_ChangeAlt2").gameObject;
-		labelAboveChangeSection2 = (GameObject) rebindControlsMenu.transform.Find("ChangeSectionStuff/Alt2ButtonOrKeyLabel").gameObject;
+		button_changeSection1 = rebindControlsMenu.transform.Find("ChangeSectionStuff/Button_ChangeAlt1").gameObject;
+		labelAboveChangeSection1 = rebindControlsMenu.transform.Find("ChangeSectionStuff/Alt1ButtonOrKeyLabel").gameObject;
+		button_changeSection2 = rebindControlsMenu.transform.Find("ChangeSectionStuff/Button_ChangeAlt2").gameObject;
+		labelAboveChangeSection2 = rebindControlsMenu.transform.Find("ChangeSectionStuff/Alt2ButtonOrKeyLabel").gameObject;
 		
-		button_moveFaster1 = (GameObject) rebindControlsMenu.transform.Find("MoveFasterStuff/Button_ChangeAlt1").gameObject;
-		labelAboveMoveFaster1 = (GameObject) rebindControlsMenu.transform.Find("MoveFasterStuff/Alt1ButtonOrKeyLabel").gameObject;
-		button_moveFaster2 = (GameObject) rebindControlsMenu.transform.Find("MoveFasterStuff/Button_ChangeAlt2").gameObject;
-		labelAboveMoveFaster2 = (GameObject) rebindControlsMenu.transform.Find("MoveFasterStuff/Alt2ButtonOrKeyLabel").gameObject;
+		button_moveFaster1 = rebindControlsMenu.transform.Find("MoveFasterStuff/Button_ChangeAlt1").gameObject;
+		labelAboveMoveFaster1 = rebindControlsMenu.transform.Find("MoveFasterStuff/Alt1ButtonOrKeyLabel").gameObject;
+		button_moveFaster2 = rebindControlsMenu.transform.Find("MoveFasterStuff/Button_ChangeAlt2").gameObject;
+		labelAboveMoveFaster2 = rebindControlsMenu.transform.Find("MoveFasterStuff/Alt2ButtonOrKeyLabel").gameObject;
 		
-		button_move_up = (GameObject) rebindControlsMenu.transform.Find("MoveStuff/Button_Up").gameObject;
-		labelAboveMoveUp = (GameObject) rebindControlsMenu.transform.Find("MoveStuff/Alt1Label_up").gameObject;
-		button_move_down = (GameObject) rebindControlsMenu.transform.Find("MoveStuff/Button_Down").gameObject;
-		labelAboveMoveDown = (GameObject) rebindControlsMenu.transform.Find("MoveStuff/Alt1Label_down").gameObject;
-		button_move_left = (GameObject) rebindControlsMenu.transform.Find("MoveStuff/Button_Left").gameObject;
-		labelAboveMoveLeft = (GameObject) rebindControlsMenu.transform.Find("MoveStuff/Alt1Label_left").gameObject;
-		button_move_right = (GameObject) rebindControlsMenu.transform.Find("MoveStuff/Button_Right").gameObject;
-		labelAboveMoveRight = (GameObject) rebindControlsMenu.transform.Find("MoveStuff/Alt1Label_right").gameObject;
+		button_move_up = rebindControlsMenu.transform.Find("MoveStuff/Button_Up").gameObject;
+		labelAboveMoveUp = rebindControlsMenu.transform.Find("MoveStuff/Alt1Label_up").gameObject;
+		button_move_down = rebindControlsMenu.transform.Find("MoveStuff/Button_Down").gameObject;
+		labelAboveMoveDown = rebindControlsMenu.transform.Find("MoveStuff/Alt1Label_down").gameObject;
+		button_move_left = rebindControlsMenu.transform.Find("MoveStuff/Button_Left").gameObject;
+		labelAboveMoveLeft = rebindControlsMenu.transform.Find("MoveStuff/Alt1Label_left").gameObject;
+		button_move_right = rebindControlsMenu.transform.Find("MoveStuff/Button_Right").gameObject;
+		labelAboveMoveRight = rebindControlsMenu.transform.Find("MoveStuff/Alt1Label_right").gameObject;
 		
-		button_back1 = (GameObject) rebindControlsMenu.transform.Find("BackStuff/Button_ChangeAlt1").gameObject;
-		labelAboveBack1 = (GameObject) rebindControlsMenu.transform.Find("BackStuff/Alt1ButtonOrKeyLabel").gameObject;
-		button_back2 = (GameObject) rebindControlsMenu.transform.Find("BackStuff/Button_ChangeAlt2").gameObject;
-		labelAboveBack2 = (GameObject) rebindControlsMenu.transform.Find("BackStuff/Alt2ButtonOrKeyLabel").gameObject;
+		button_back1 = rebindControlsMenu.transform.Find("BackStuff/Button_ChangeAlt1").gameObject;
+		labelAboveBack1 = rebindControlsMenu.transform.Find("BackStuff/Alt1ButtonOrKeyLabel").gameObject;
+		button_back2 = rebindControlsMenu.transform.Find("BackStuff/Button_ChangeAlt2").gameObject;
+		labelAboveBack2 = rebindControlsMenu.transform.Find("BackStuff/Alt2ButtonOrKeyLabel").gameObject;
 		
-		button_x1 = (GameObject) rebindControlsMenu.transform.Find("XStuff/Button_ChangeAlt1").gameObject;
-		labelAboveX1 = (GameObject) rebindControlsMenu.transform.Find("XStuff/Alt1ButtonOrKeyLabel").gameObject;
-		button_x2 = (GameObject) rebindControlsMenu.transform.Find("XStuff/Button_ChangeAlt2").gameObject;
-		labelAboveX2 = (GameObject) rebindControlsMenu.transform.Find("XStuff/Alt2ButtonOrKeyLabel").gameObject;
+		button_x1 = rebindControlsMenu.transform.Find("XStuff/Button_ChangeAlt1").gameObject;
+		labelAboveX1 = rebindControlsMenu.transform.Find("XStuff/Alt1ButtonOrKeyLabel").gameObject;
+		button_x2 = rebindControlsMenu.transform.Find("XStuff/Button_ChangeAlt2").gameObject;
+		labelAboveX2 = rebindControlsMenu.transform.Find("XStuff/Alt2ButtonOrKeyLabel").gameObject;
 		
-		button_select1 = (GameObject) rebindControlsMenu.transform.Find("PaintSelectStuff/Button_ChangeAlt1").gameObject;
-		labelAboveSelect1 = (GameObject) rebindControlsMenu.transform.Find("PaintSelectStuff/Alt1ButtonOrKeyLabel").gameObject;
-		button_select2 = (GameObject) rebindControlsMenu.transform.Find("PaintSelectStuff/Button_ChangeAlt2").gameObject;
-		labelAboveSelect2 = (GameObject) rebindControlsMenu.transform.Find("PaintSelectStuff/Alt2ButtonOrKeyLabel").gameObject;
+		button_select1 = rebindControlsMenu.transform.Find("PaintSelectStuff/Button_ChangeAlt1").gameObject;
+		labelAboveSelect1 = rebindControlsMenu.transform.Find("PaintSelectStuff/Alt1ButtonOrKeyLabel").gameObject;
+		button_select2 = rebindControlsMenu.transform.Find("PaintSelectStuff/Button_ChangeAlt2").gameObject;
+		labelAboveSelect2 = rebindControlsMenu.transform.Find("PaintSelectStuff/Alt2ButtonOrKeyLabel").gameObject;
 		
-		pressNewKeyOrButtonStuff = (GameObject) rebindControlsMenu.transform.Find("PressNewKeyOrButtonStuff").gameObject;
+		pressNewKeyOrButtonStuff = rebindControlsMenu.transform.Find("PressNewKeyOrButtonStuff").gameObject;
 		alreadyInUseLabel = (tk2dTextMesh) pressNewKeyOrButtonStuff.transform.Find("AlreadyAssignedLabel").gameObject.GetComponent(typeof(tk2dTextMesh));
 		
 		// Start by refreshing the labels above their change buttons.

@@ -183,11 +183,11 @@ public class TutorialManager : MonoBehaviour
 
 			if(i < 15)
 			{
-				sprite = (tk2dSprite)Instantiate(gridcelTutorialHighlight_prefab);
+				sprite = Instantiate(gridcelTutorialHighlight_prefab);
 			}
 			else
 			{
-				sprite = (tk2dSprite)Instantiate(gridcelQuestionmark_prefab);
+				sprite = Instantiate(gridcelQuestionmark_prefab);
 			}
 			gridcelSpritesForHighlights.Add(sprite);
 			sprite.gameObject.SetActive(false);

@@ -25,7 +25,7 @@ namespace PathologicalGames {
 			if (inst != null) {
 				despawned.Remove(inst);
 			} else {
-				inst = ((GameObject)Object.Instantiate(prefab.gameObject)).transform;
+				inst = Object.Instantiate(prefab.gameObject).transform;
 				inst.parent = transform;
 				prefabOf[inst] = prefab;
 			}

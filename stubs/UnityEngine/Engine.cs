@@ -519,7 +519,7 @@ namespace UnityEngine
 			if (ft == typeof(GameObject) || ft == typeof(Transform))
 			{
 				GameObject g = BlankObject(name, owner, isPrefab);
-				return ft == typeof(GameObject) ? (object)g : g.tr;
+				return ft == typeof(GameObject) ? g : g.tr;
 			}
 			if (!isPrefab && ft.Assembly != stubs && typeof(Component).IsAssignableFrom(ft))
 				foreach (GameObject g in Live())
