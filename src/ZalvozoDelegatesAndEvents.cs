@@ -210,25 +210,25 @@ public class ZalvozoDelegatesAndEvents : ZalvozoSingleton_PersistBetweenScenes<Z
 
     public void CheckAndHandleDeviceInputSwitch()
     {
-        if ((ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.useVirtualGamepad && (Application.loadedLevel == 4)))
+        if ((ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.useVirtualGamepad && (Application.loadedLevel == (int)Scenes.Gameplay_tk2d)))
         {
             ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.SetGlobalStuffForVirtualGamepad();
         }
         if (!ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.useGameController)
         {
-            // While waiting for a control reassignment in scenes 1 or 4, returning here keeps that
+            // While waiting for a control reassignment in the main menu or gameplay, returning here keeps that
             // key or button press from switching input mode.
-            if (((Application.loadedLevel == 1) || (Application.loadedLevel == 4)))
+            if (((Application.loadedLevel == (int)Scenes.MainMenu_tk2d) || (Application.loadedLevel == (int)Scenes.Gameplay_tk2d)))
             {
                 if (ZalvozoSingleton_PersistBetweenScenes<GlobalStuffManager>.Inst.reassignControls_waitingForNewKeyOrButtonPress)
                 {
                     return;
                 }
             }
-            // Scene 6 requires a ChangePlayersManager object. While adding a player, any active
+            // The change-player scene requires a ChangePlayersManager object. While adding a player, any active
             // device other than "None" or "Zalvozo Keyboard Mappings" switches to controller without a
             // button change, and the general check below is skipped.
-            if (Application.loadedLevel == 6)
+            if (Application.loadedLevel == (int)Scenes.ChangePlayer_tk2d)
             {
                 GameObject changePlayersManagerObject = UnityEngine.GameObject.Find("ChangePlayersManager");
                 ChangePlayersManager changePlayersManager = changePlayersManagerObject.GetComponent<ChangePlayersManager>();
