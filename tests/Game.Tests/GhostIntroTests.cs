@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J04: the ghost intro after a new player is made.</summary>
+/// <summary>The ghost intro after a new player is made.</summary>
 public class GhostIntroTests : GameTest
 {
 	[Fact]

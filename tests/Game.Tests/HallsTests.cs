@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J15 (browsing the halls, entering a room), J16 (locks and the paywall), J37 (the
-/// upgrade screen), J36 (the achievements screen).</summary>
+/// <summary>Browsing the halls and entering a room, locks and the paywall, the upgrade screen
+/// and the achievements screen.</summary>
 public class HallsTests : GameTest
 {
 	HallsManager Halls { get { return Object.FindObjectOfType<HallsManager>(); } }

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using States = LevelSelectCommonStuff.LevelSelectStates;
 
-/// <summary>J18, J19: the level select of the Training Hall, opened as the halls open it.</summary>
+/// <summary>The level select of the Training Hall, opened as the halls open it.</summary>
 public class LevelSelectTests : GameTest
 {
 	LevelSelectManager Lsm { get { return GameObject.Find("LevelSelectManager").GetComponent<LevelSelectManager>(); } }

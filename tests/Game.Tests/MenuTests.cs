@@ -3,8 +3,8 @@ using UnityEngine;
 using VoxelBusters.NativePlugins;
 using Xunit;
 
-/// <summary>J02 (launch options), J05-J12 and J14: the main menu, its options, controls, How to
-/// Play, credits, rate prompt and cloud save/load.</summary>
+/// <summary>The launch options, the main menu, its options, controls, How to Play, credits, rate
+/// prompt and cloud save/load.</summary>
 public class MenuTests : GameTest
 {
 	/// <summary>A start with player TOM made, which opens the main menu.</summary>
@@ -270,7 +270,7 @@ public class MenuTests : GameTest
 		Assert.Equal(7, Gsm.playerStatsData.checkmarkRibbonsWon);
 	}
 
-	// Issue 14: choosing the resolution, checkboxes flipped by their button, greyed items.
+	// Choosing the resolution, checkboxes flipped by their button, greyed items.
 
 	[Fact]
 	public void LaunchOptionsArrowsStepThroughTheResolutionsAndPlayAppliesIt()

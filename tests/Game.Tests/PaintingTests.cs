@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using States = GameplayCommonStuff.GameplayStates;
 
-/// <summary>Issue 7, painting a puzzle (J17, J21–J30): a painting chosen in the level select is
+/// <summary>Painting a puzzle: a painting chosen in the level select is
 /// painted with the mouse, the keys or the virtual gamepad; the show's grid lines are the result.</summary>
 public class PaintingTests : GameTest
 {

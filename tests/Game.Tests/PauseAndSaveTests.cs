@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Cell = GameplayCommonStuff.GridcelStates;
 
-/// <summary>J31, J20, J32: the pause menu, quitting with a save, the sticky note, the temp save.</summary>
+/// <summary>The pause menu, quitting with a save, the sticky note, the temp save.</summary>
 public class PauseAndSaveTests : GameTest
 {
 	GameplayManager Gm { get { return Object.FindObjectOfType<GameplayManager>(); } }

@@ -2,8 +2,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J01 (routing after the first scene), J03 (making a player), J13 (changing and
-/// deleting players), J40 (switching between mouse and controller).</summary>
+/// <summary>Routing after the first scene, making, changing and deleting players, and switching
+/// between mouse and controller.</summary>
 public class StartTests : GameTest
 {
 	[Fact]

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J33 (winning a painting), J34 (photographers), J35 (ads), J36 won mode.</summary>
-public class Issue9Tests : GameTest
+/// <summary>Winning a painting, the photographers, ads and the achievements screen in won mode.</summary>
+public class WinningTests : GameTest
 {
 	// A square painting whose one filled cell is the bottom-left one.
 	static Texture2D OneCell(int size)
